@@ -1,0 +1,12 @@
+using UnityEngine;
+using Boo.Lang.Runtime;
+
+[System.Serializable]
+public class GUILoading : MonoBehaviour
+{
+
+    public virtual void Start()
+    {
+        guiText.text = TextoJuego.cargando;
+    }
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Boundary
+{
+	public Vector2 min = Vector2.zero;
+	public Vector2 max = Vector2.zero;
+}
+[System.Serializable]
+public class ObliqueNear : MonoBehaviour
+{
+	public Transform plane;
+	// Builds a projection matrix whose near plane is the given clip plane.
+	public virtual Matrix4x4 CalculateObliqueMatrix(Matrix4x4 projection, Vector4 clipPlane)
+	{
+		Vector4 q = projection.inverse * new Vector4(
+			Mathf.Sign(clipPlane.x),
+			Mathf.Sign(clipPlane.y),
+			1,
+			1
+		);
+		// Scaling by 2 / dot(plane, q) puts the frustum corner q, taken opposite the plane, onto
+		// the far plane, which keeps depth usable.
+		Vector4 c = clipPlane * (2.0f / (Vector4.Dot(clipPlane, q)));
+		// third row = clip plane - fourth row
+		projection[2] = c.x - projection[3];
+		projection[6] = c.y - projection[7];
+		projection[10] = c.z - projection[11];
+		projection[14] = c.w - projection[15];
+		return projection;
+	}
+	
+	public virtual void OnPreCull()
+	{
+		Matrix4x4 matrix1 = camera.projectionMatrix;
+		Matrix4x4 matrix2 = camera.worldToCameraMatrix;
+		Vector3 vector = matrix2.MultiplyPoint(this.plane.position);
+		// The clip plane passes through plane.position with world normal -up. The plane object's
+		// rotation is ignored.
+		Vector3 vector2 = matrix2.MultiplyVector(-Vector3.up);
+		vector2.Normalize();
+		Vector4 vector3;
+		vector3 = (Vector4)vector2;
+		// w = -dot(n, p) so that plane.position lies exactly on the clip plane.
+		vector3.w = -Vector3.Dot(vector2, vector);
+		camera.projectionMatrix = this.CalculateObliqueMatrix(matrix1, vector3);
+	}
+	public void Main() {}
+}
