@@ -42,13 +42,20 @@ public class CamaraCarSmooth : MonoBehaviour
 		this.transform.eulerAngles = angulos;
 	}
 
+	public virtual void SetAltura(float a) { this.altura = a; }
+	public virtual void SetDistancia(float d) { this.distancia = d; }
+	public virtual void SetTarget(GameObject t) { this.target = t; }
+
 	public virtual void FixedUpdate()
 	{
+		// Without a target the camera stays where it is
+		if (!this.target) return;
 		this.velocidad_rigidbody_target = this.target.rigidbody.velocity.magnitude;
 	}
 
 	public virtual void LateUpdate()
 	{
+		if (!this.target) return;
 		this.diferencia_angulos_camara_target = this.transform.eulerAngles.y - this.target.transform.eulerAngles.y;
 		// The blend factor grows with the yaw difference in degrees and with frame time, so a
 		// larger gap turns the camera faster.

@@ -10,7 +10,7 @@ public class CambioCamara : MonoBehaviour {
 	
 	private int estado_camara ;
 	
-	private CarSmoothFollow script_camara_exterior;
+	private CamaraCarSmooth script_camara_exterior;
 	
 	private GameObject camara_exterior ;
 	
@@ -26,7 +26,7 @@ public class CambioCamara : MonoBehaviour {
 		
 		camara_exterior.SetActive(true) ;
 		
-		script_camara_exterior = camara_exterior.GetComponent(typeof(CarSmoothFollow)) as CarSmoothFollow ;
+		script_camara_exterior = camara_exterior.GetComponent(typeof(CamaraCarSmooth)) as CamaraCarSmooth ;
 		
 		estado_camara = 0 ;
 		// The initial height of 1 differs from the 1.2 used when the cycle comes back to state 0.

@@ -21,6 +21,7 @@ public class Collisionador : MonoBehaviour {
 		sonido_impacto = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
 		sonido_impacto.clip = clip_impacto;
 		sonido_impacto.playOnAwake = false;
+		script_status_coche = GetComponent(typeof(StatusCoche)) as StatusCoche;
 	}
 
 
@@ -48,6 +49,7 @@ public class Collisionador : MonoBehaviour {
 			StartCoroutine( ActivarImpactos(1.5f) );
 
 			StartCoroutine( EfectoImpacto() );
+			script_status_coche.ModificarEstadoImpactos();
 		}
 	}
 

@@ -69,6 +69,7 @@ public class EfectosCoche : MonoBehaviour
 	
 	
 	public virtual void SetSobreAgua (bool b) { sobre_agua = b; }
+	public virtual void SetDriftando (bool b) { driftando = b; }
 	
 	public virtual void Awake () 
 	{
@@ -245,6 +246,10 @@ public class EfectosCoche : MonoBehaviour
 			// Friction is reapplied every physics step while both front wheels touch the ground,
 			// even when the surface has not changed.
 			script_parametros_coche.EstablecerParametrosWheelColliders (superficie,driftando);
+			
+			// Fuera de pista: desgaste de neumáticos
+			if (superficie == "BaseTierra" || superficie == "BaseNieve")
+				script_status_coche.ModificarEstadoNeumaticos ();
 		}
 	}
 

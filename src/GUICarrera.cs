@@ -24,7 +24,7 @@ public class GUICarrera : MonoBehaviour
 
     GameObject objeto_gamelogic;
 
-    cronometro script_cronometro;
+    CronometroScript script_cronometro;
 
     GameLogic script_gamelogic;
 
@@ -59,7 +59,7 @@ public class GUICarrera : MonoBehaviour
     {
         AjustarGUI();
         player = GameObject.FindGameObjectWithTag("Player");
-        script_cronometro = (cronometro)(objeto_gamelogic.GetComponent(typeof(cronometro)));
+        script_cronometro = (CronometroScript)(objeto_gamelogic.GetComponent(typeof(CronometroScript)));
         script_gamelogic = (GameLogic)(objeto_gamelogic.GetComponent(typeof(GameLogic)));
         script_cambio_camara = (CambioCamara)(objeto_gamelogic.GetComponent(typeof(CambioCamara)));
         script_control_coche_player = (ControlCochePlayer)(player.GetComponent(typeof(ControlCochePlayer)));

@@ -8,10 +8,10 @@ public class GameLogic : MonoBehaviour {
 	private	int lap ;
 	
 	private GUICarrera script_informacion_gui_carrera ;
-	private ai script_cronometro ;
+	private CronometroScript script_cronometro ;
 	private GestionarSalida script_gestionar_salida ;
 	private EfectosCoche script_efectos_coche ;
-	private CarSmoothFollow script_camara_exterior ;
+	private CamaraCarSmooth script_camara_exterior ;
 	private ControlCochePlayer script_control_coche_player ;
 	
 	private GestionCheckPoints script_gestion_checkpoints ;
@@ -28,10 +28,10 @@ public class GameLogic : MonoBehaviour {
 	void Awake () {
 		
 		script_informacion_gui_carrera = GetComponent(typeof(GUICarrera))  as GUICarrera;
-		script_cronometro = GetComponent(typeof(ai))  as ai;
+		script_cronometro = GetComponent(typeof(CronometroScript))  as CronometroScript;
 		script_gestionar_salida = GetComponent(typeof(GestionarSalida))  as GestionarSalida;
 		
-		script_camara_exterior = GameObject.Find("CamaraExterior").GetComponent(typeof(CarSmoothFollow))  as CarSmoothFollow;
+		script_camara_exterior = GameObject.Find("CamaraExterior").GetComponent(typeof(CamaraCarSmooth))  as CamaraCarSmooth;
 			
 		VariablesGlobales.reproducir_musica = false ;
 		

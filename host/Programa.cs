@@ -1,0 +1,1 @@
+public static class Programa { public static void Main (string[] args) {} }
