@@ -273,10 +273,9 @@ namespace UnityEngine
 			rb.velocity = vel;
 			foreach (WheelCollider w in ruedas)
 			{
-				Vector3 punto = vel + Vector3.Cross (new Vector3 (0, omega, 0), w.centro - t.position);
 				Quaternion q = t.rotation * Quaternion.Euler (0, w.steerAngle, 0);
-				w.rpm = Vector3.Dot (punto, q * Vector3.forward) / (2 * Mathf.PI * w.radius) * 60;
-				w.contacto.sidewaysSlip = Vector3.Dot (punto, q * Vector3.right);
+				w.rpm = Vector3.Dot (vel, q * Vector3.forward) / (2 * Mathf.PI * w.radius) * 60;
+				w.contacto.sidewaysSlip = Vector3.Dot (vel, q * Vector3.right);
 			}
 
 			// A solid in the way stops the body where it was

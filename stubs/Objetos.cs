@@ -243,6 +243,12 @@ namespace UnityEngine
 			return new Vector3 (q.x / localScale.x, q.y / localScale.y, q.z / localScale.z);
 		}
 		public void Rotate (Vector3 angulos) { localRotation = localRotation * Quaternion.Euler (angulos); }
+		public void RotateAround (Vector3 punto, Vector3 eje, float angulo)
+		{
+			Quaternion q = Quaternion.AngleAxis (angulo, eje);
+			position = punto + q * (position - punto);
+			rotation = q * rotation;
+		}
 	}
 
 	[System.AttributeUsage (System.AttributeTargets.Class)]
