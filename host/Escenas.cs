@@ -95,7 +95,9 @@ public static partial class Escenas
 	static void Precarga ()
 	{
 		EscenaPrecarga precarga = Poner<EscenaPrecarga> (Objeto ("Logic"));
-		GUITexture fondo = Imagen ("FondoMensaje", 0.5f, 0.5f, 800, 100);
+		// El texto y su fondo comparten posición (abajo, al centro); el recorte sube el fondo al medio de la pantalla
+		GUITexture fondo = Imagen ("FondoMensaje", 0.5f, 0, 800, 100);
+		fondo.pixelInset = new Rect (-400, 310, 800, 100);
 		precarga.guitext_mensaje = Texto ("Mensaje", 0.5f, 0);
 		Poner<PosicionadorGUITextRelativoFondo> (precarga.guitext_mensaje.gameObject).fondo_guitexture = fondo;
 		Poner<GUILoading> (Texto ("Cargando", 0.5f, 0.2f).gameObject);
