@@ -50,13 +50,11 @@ namespace UnityEngine
 		public Vector3 point;
 		public Collider collider;
 		public float distance;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public class Collision
 	{
 		public Collider collider;
-		public Vector3 relativeVelocity;
 		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
@@ -292,8 +290,8 @@ namespace UnityEngine
 			{
 				nuevos_contactos.Add (p);
 				if (contactos.Contains (p)) continue;
-				Avisar (p.Key.gameObject, "OnCollisionEnter", new Collision { collider = p.Value, relativeVelocity = vel });
-				Avisar (p.Value.gameObject, "OnCollisionEnter", new Collision { collider = p.Key, relativeVelocity = -vel });
+				Avisar (p.Key.gameObject, "OnCollisionEnter", new Collision { collider = p.Value });
+				Avisar (p.Value.gameObject, "OnCollisionEnter", new Collision { collider = p.Key });
 			}
 			rb.velocity = Vector3.zero;
 		}

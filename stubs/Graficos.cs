@@ -14,7 +14,6 @@ namespace UnityEngine
 
 	public class Renderer : Component
 	{
-		public bool enabled = true;
 		public Material material = new Material ();
 	}
 

@@ -111,27 +111,10 @@ namespace UnityEngine
             return n > 0 ? new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n) : identity;
         }
 
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            float d = Dot(a, b), sign = d < 0 ? -1 : 1;
-            d = Mathf.Abs(d);
-            if (d > 0.9995f) return Lerp(a, b, t);
-            float th = Mathf.Acos(d), st = Mathf.Sin(th);
-            float sa = Mathf.Sin((1 - t) * th) / st, sb = sign * Mathf.Sin(t * th) / st;
-            return new Quaternion(a.x * sa + b.x * sb, a.y * sa + b.y * sb, a.z * sa + b.z * sb, a.w * sa + b.w * sb);
-        }
-
         public static Quaternion Inverse(Quaternion q)
         {
             float n = Dot(q, q);
             return n > 0 ? new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n) : identity;
-        }
-
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float d = Mathf.Abs(Dot(a, b));
-            return d > 1 - 1e-6f ? 0 : Mathf.Acos(d) * 2 * Mathf.Rad2Deg;
         }
 
         public Vector3 eulerAngles
@@ -247,7 +230,6 @@ namespace UnityEngine
             return new Vector3(r.x / r.w, r.y / r.w, r.z / r.w);
         }
 
-        public Vector3 MultiplyPoint3x4(Vector3 p) => this * new Vector4(p.x, p.y, p.z, 1);
         public Vector3 MultiplyVector(Vector3 v) => this * new Vector4(v.x, v.y, v.z, 0);
 
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
@@ -297,7 +279,6 @@ namespace UnityEngine
         public static Color green => new Color(0, 1, 0);
         public static Color blue => new Color(0, 0, 1);
         public static Color gray => new Color(0.5f, 0.5f, 0.5f);
-        public static Color clear => new Color(0, 0, 0, 0);
         public override string ToString() => string.Format(CultureInfo.InvariantCulture, "RGBA({0:F2}, {1:F2}, {2:F2}, {3:F2})", r, g, b, a);
     }
 
@@ -306,7 +287,6 @@ namespace UnityEngine
         public const float PI = System.MathF.PI;
         public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
-        public const float Epsilon = float.Epsilon;
         public static float Abs(float f) => System.Math.Abs(f);
         public static int Abs(int i) => System.Math.Abs(i);
         public static float Sin(float f) => System.MathF.Sin(f);
@@ -316,7 +296,6 @@ namespace UnityEngine
         public static float Acos(float f) => System.MathF.Acos(f);
         public static float Atan2(float y, float x) => System.MathF.Atan2(y, x);
         public static float Sqrt(float f) => System.MathF.Sqrt(f);
-        public static float Pow(float f, float p) => System.MathF.Pow(f, p);
         public static float Min(float a, float b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
         public static int Min(int a, int b) => a < b ? a : b;
@@ -326,19 +305,11 @@ namespace UnityEngine
         public static float Clamp01(float v) => Clamp(v, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float InverseLerp(float a, float b, float v) => a != b ? Clamp01((v - a) / (b - a)) : 0;
-        public static float MoveTowards(float current, float target, float maxDelta) =>
-            Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
         public static float Floor(float f) => System.MathF.Floor(f);
         public static int FloorToInt(float f) => (int)System.MathF.Floor(f);
         public static int RoundToInt(float f) => (int)System.MathF.Round(f);
         public static float Sign(float f) => f >= 0 ? 1 : -1;
-        public static bool Approximately(float a, float b) => Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8);
         public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
-        public static float DeltaAngle(float current, float target)
-        {
-            float d = Repeat(target - current, 360);
-            return d > 180 ? d - 360 : d;
-        }
     }
 
     public static class Random

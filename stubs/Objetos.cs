@@ -27,7 +27,6 @@ namespace UnityEngine
 		public static Object Instantiate (Object original) { return Motor.Clonar ((GameObject)original, null, null); }
 		public static Object Instantiate (Object original, Vector3 posicion, Quaternion rotacion) { return Motor.Clonar ((GameObject)original, posicion, rotacion); }
 
-		public override string ToString () { return name; }
 	}
 
 	public sealed class GameObject : Object
@@ -39,7 +38,6 @@ namespace UnityEngine
 		internal readonly List<Component> componentes = new List<Component> ();
 		public readonly Transform transform;
 
-		public GameObject () : this ("New Game Object") {}
 		public GameObject (string nombre)
 		{
 			name = nombre;
