@@ -156,13 +156,20 @@ public class MenusTests : Prueba
 		Iniciar ("MENU_PRINCIPAL");
 		Ordenes ("wait 0.9");
 		float alfa = Componente<GUIText> ("Subtitulo").color.a;
-		Quaternion giro = GameObject.Find ("Logo").transform.localRotation;
+		float giro = Guinada ();
 		Assert.NotNull (GameObject.Find ("Destello"));
 		Ordenes ("wait 0.2");
 		Assert.NotEqual (alfa, Componente<GUIText> ("Subtitulo").color.a);
-		Assert.InRange (Quaternion.Angle (giro, GameObject.Find ("Logo").transform.localRotation), 1, 15);
-		Assert.InRange (Quaternion.Angle (Quaternion.identity, giro), 1, 15.01f);
+		Assert.InRange (Mathf.Abs (Guinada () - giro), 1, 15);
+		Assert.InRange (Mathf.Abs (giro), 1, 15.01f);
 		Assert.Null (GameObject.Find ("Destello"));
+	}
+
+	// Giro del logo en y, de -180 a 180
+	static float Guinada ()
+	{
+		float y = GameObject.Find ("Logo").transform.localEulerAngles.y;
+		return y > 180 ? y - 360 : y;
 	}
 
 	[Fact]
