@@ -72,7 +72,7 @@ namespace UnityEngine
 	{
 		public static bool Raycast (Vector3 origen, Vector3 direccion, out RaycastHit hit, float distancia)
 		{
-			return Fisica.Rayo (origen, direccion, distancia, null, out hit);
+			return Fisica.Rayo (origen, direccion, distancia, null, Fisica.Colisionadores (), out hit);
 		}
 	}
 
@@ -85,7 +85,7 @@ namespace UnityEngine
 
 		internal static void Reiniciar () { disparos.Clear (); contactos.Clear (); }
 
-		static List<Collider> Colisionadores ()
+		internal static List<Collider> Colisionadores ()
 		{
 			List<Collider> lista = new List<Collider> ();
 			foreach (GameObject o in Motor.objetos)
@@ -95,12 +95,12 @@ namespace UnityEngine
 			return lista;
 		}
 
-		internal static bool Rayo (Vector3 origen, Vector3 dir, float distancia, HashSet<Transform> excluir, out RaycastHit hit)
+		internal static bool Rayo (Vector3 origen, Vector3 dir, float distancia, HashSet<Transform> excluir, List<Collider> colisionadores, out RaycastHit hit)
 		{
 			hit = new RaycastHit ();
 			hit.distance = float.MaxValue;
 			dir = dir.normalized;
-			foreach (Collider c in Colisionadores ())
+			foreach (Collider c in colisionadores)
 			{
 				if (c.isTrigger || (excluir != null && excluir.Contains (c.transform))) continue;
 				float d = Distancia (c, origen, dir);
@@ -193,13 +193,14 @@ namespace UnityEngine
 			List<Rigidbody> cuerpos = new List<Rigidbody> ();
 			foreach (GameObject o in Motor.objetos)
 				if (o.activeInHierarchy && o.rigidbody != null) cuerpos.Add (o.rigidbody);
+			// The scene's colliders, read once for the whole step
+			List<Collider> todos = Colisionadores ();
 			HashSet<Par> nuevos_contactos = new HashSet<Par> ();
-			foreach (Rigidbody rb in cuerpos) Mover (rb, dt, nuevos_contactos);
+			foreach (Rigidbody rb in cuerpos) Mover (rb, dt, todos, nuevos_contactos);
 			contactos = nuevos_contactos;
 
 			// Triggers between each body's colliders and the rest
 			HashSet<Par> actuales = new HashSet<Par> ();
-			List<Collider> todos = Colisionadores ();
 			foreach (Rigidbody rb in cuerpos)
 			{
 				HashSet<Transform> propios = new HashSet<Transform> (rb.transform.Jerarquia ());
@@ -220,7 +221,7 @@ namespace UnityEngine
 		}
 
 		// A body moves only on its wheels: drive, brakes, steering and grip, then the stop at solids
-		static void Mover (Rigidbody rb, float dt, HashSet<Par> nuevos_contactos)
+		static void Mover (Rigidbody rb, float dt, List<Collider> todos, HashSet<Par> nuevos_contactos)
 		{
 			Transform t = rb.transform;
 			List<WheelCollider> ruedas = new List<WheelCollider> ();
@@ -237,7 +238,7 @@ namespace UnityEngine
 			{
 				Vector3 centro = w.centro, arriba = w.transform.up;
 				RaycastHit hit;
-				w.en_suelo = Rayo (centro + arriba * w.radius, -arriba, w.suspensionDistance + 2 * w.radius, propios, out hit);
+				w.en_suelo = Rayo (centro + arriba * w.radius, -arriba, w.suspensionDistance + 2 * w.radius, propios, todos, out hit);
 				float z = t.InverseTransformPoint (centro).z;
 				if (z > 0) { delanteras++; z_del += z; giro += w.steerAngle; } else z_tra += z;
 				if (!w.en_suelo) continue;
@@ -278,7 +279,6 @@ namespace UnityEngine
 
 			// A solid in the way stops the body where it was
 			List<Par> choques = new List<Par> ();
-			List<Collider> todos = Colisionadores ();
 			foreach (Collider a in todos)
 				if (!a.isTrigger && propios.Contains (a.transform))
 					foreach (Collider b in todos)
