@@ -27,6 +27,9 @@ public class BotonesHard : MonoBehaviour
         {
             if ((Input.GetKey(KeyCode.Escape)))
             {
+                // Leaving a race this way restores time and the menu music, as the pause menu's way out does
+                Time.timeScale = 1;
+                VariablesGlobales.reproducir_musica = true;
                 Application.LoadLevel("MENU_PRINCIPAL");
             }
         }

@@ -56,9 +56,9 @@ public class CamaraCarSmooth : MonoBehaviour
 	public virtual void LateUpdate()
 	{
 		if (!this.target) return;
-		this.diferencia_angulos_camara_target = this.transform.eulerAngles.y - this.target.transform.eulerAngles.y;
-		// The blend factor grows with the yaw difference in degrees and with frame time, so a
-		// larger gap turns the camera faster.
+		this.diferencia_angulos_camara_target = Mathf.Abs(Mathf.DeltaAngle(this.transform.eulerAngles.y, this.target.transform.eulerAngles.y));
+		// The blend factor grows with the size of the yaw gap in degrees, the short way round, and
+		// with frame time, so a larger gap turns the camera faster to either side.
 		this.aux = this.diferencia_angulos_camara_target * Time.deltaTime * 100 * this.smooth_rotacion;
 		this.transform.rotation = Quaternion.Lerp(this.transform.rotation, this.target.transform.rotation, this.aux);
 		this.transform.position = new Vector3(this.target.transform.position.x, this.target.transform.position.y + this.altura, this.target.transform.position.z);

@@ -79,7 +79,7 @@ namespace UnityEngine
 	// The engine's plain physics: grip in the wheels, no tilt, a stop at each solid
 	public static class Fisica
 	{
-		const float agarre = 10;
+		const float agarre = 10, retroceso = 2;
 		static HashSet<Par> disparos = new HashSet<Par> ();
 		static HashSet<Par> contactos = new HashSet<Par> ();
 
@@ -277,15 +277,21 @@ namespace UnityEngine
 				w.contacto.sidewaysSlip = Vector3.Dot (vel, q * Vector3.right);
 			}
 
-			// A solid in the way stops the body where it was
-			List<Par> choques = new List<Par> ();
-			foreach (Collider a in todos)
-				if (!a.isTrigger && propios.Contains (a.transform))
-					foreach (Collider b in todos)
-						if (!b.isTrigger && !propios.Contains (b.transform) && !suelo.Contains (b) && Solapan (a, b)) choques.Add (new Par (a, b));
+			// A solid in the way stops the body a short way back from it, against its travel and keeping
+			// its heading, so that the steered wheels can take it off; never inside a solid: else away
+			// from the solid, else where it was, and else with the heading from before the step
+			List<Par> choques = Choques (propios, todos, suelo);
 			if (choques.Count == 0) return;
-			t.position = pos0;
-			t.rotation = rot0;
+			Quaternion rumbo = t.rotation;
+			Collider solido = choques[0].Value;
+			Vector3 propio = choques[0].Key.centro, cerca = solido is BoxCollider ? PuntoMasCercano ((BoxCollider)solido, propio) : solido.centro;
+			Vector3[] atras = { -Plano (vel) * retroceso, Plano (propio - cerca) * retroceso, Vector3.zero };
+			for (int i = 0; i < 6; i++)
+			{
+				t.rotation = i < 3 ? rumbo : rot0;
+				t.position = pos0 + atras[i % 3];
+				if (Choques (propios, todos, suelo).Count == 0) break;
+			}
 			foreach (Par p in choques)
 			{
 				nuevos_contactos.Add (p);
@@ -294,6 +300,18 @@ namespace UnityEngine
 				Avisar (p.Value.gameObject, "OnCollisionEnter", new Collision { collider = p.Key });
 			}
 			rb.velocity = Vector3.zero;
+		}
+
+		static Vector3 Plano (Vector3 v) { return new Vector3 (v.x, 0, v.z).normalized; }
+
+		static List<Par> Choques (HashSet<Transform> propios, List<Collider> todos, HashSet<Collider> suelo)
+		{
+			List<Par> choques = new List<Par> ();
+			foreach (Collider a in todos)
+				if (!a.isTrigger && propios.Contains (a.transform))
+					foreach (Collider b in todos)
+						if (!b.isTrigger && !propios.Contains (b.transform) && !suelo.Contains (b) && Solapan (a, b)) choques.Add (new Par (a, b));
+			return choques;
 		}
 	}
 }

@@ -310,6 +310,7 @@ namespace UnityEngine
         public static int RoundToInt(float f) => (int)System.MathF.Round(f);
         public static float Sign(float f) => f >= 0 ? 1 : -1;
         public static float Repeat(float t, float length) => Clamp(t - Floor(t / length) * length, 0, length);
+        public static float DeltaAngle(float current, float target) { float d = Repeat(target - current, 360); return d > 180 ? d - 360 : d; }
     }
 
     public static class Random

@@ -159,6 +159,37 @@ public class CocheTests : Prueba
 	}
 
 	[Fact]
+	public void Tras_un_golpe_el_coche_queda_ante_la_piedra_y_con_la_direccion_sigue_su_camino ()
+	{
+		Iniciar ("ESCENA_JUGABLE");
+		Ordenes ("wait 0.1");
+		for (int i = 0; i < 3; i++) Golpe (25);
+		Ordenes ("wait 1.2", "press BotonAcelerador");
+		Golpe (25);
+		Vector3 parado = Jugador ().transform.position;
+		Assert.True (parado.z < GameObject.FindGameObjectsWithTag ("Piedra")[0].transform.position.z);
+		Assert.Contains ("texture HUDStatusMonoplaza [Status_4]", Pantalla ());
+		Ordenes ("press BotonDerecha", "wait 4");
+		Assert.True (Kmh () > 15);
+		Assert.True (Vector3.Distance (parado, Jugador ().transform.position) > 6);
+	}
+
+	[Fact]
+	public void Tras_girar_a_la_derecha_la_camara_mira_como_el_coche_y_muestra_la_distancia_al_checkpoint ()
+	{
+		Iniciar ("ESCENA_JUGABLE");
+		Ordenes ("wait 6.1", "press BotonAcelerador", "press BotonDerecha");
+		Transform coche = Jugador ().transform;
+		Vector3 checkpoint = Componente<GestionCheckPoints> ("GestionCheckPoints").GetCheckPoints ()[0].transform.position;
+		// Gira hasta tener el checkpoint delante
+		for (int i = 0; i < 200 && coche.InverseTransformPoint (checkpoint).x > 0; i++) Ordenes ("wait 0.02");
+		Ordenes ("release BotonDerecha", "wait 0.5");
+		Assert.InRange (coche.eulerAngles.y, 60, 180);
+		Assert.InRange (Mathf.DeltaAngle (coche.eulerAngles.y, Componente<CamaraCarSmooth> ("CamaraExterior").transform.eulerAngles.y), -3, 3);
+		Assert.Matches (@"text IndicadorDistancia: \d+ m", Pantalla ());
+	}
+
+	[Fact]
 	public void La_camara_sigue_al_coche_y_su_boton_cambia_altura_y_distancia ()
 	{
 		Iniciar ("ESCENA_JUGABLE");

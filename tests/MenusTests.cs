@@ -143,9 +143,12 @@ public class MenusTests : Prueba
 		Assert.Equal ("ESCENA_JUGABLE", Application.loadedLevelName);
 		Assert.Same (musica, GameObject.Find ("MusicaFondo"));
 		Assert.True (musica.GetComponent<AudioSource> ().mute);
-		Ordenes ("key Escape", "wait 0.02");
+		Ordenes ("tap BotonPausa", "key Escape", "wait 0.02");
 		Assert.Equal ("MENU_PRINCIPAL", Application.loadedLevelName);
 		Assert.Equal (new[] { musica }, GameObject.FindGameObjectsWithTag ("ObjetoMusicaFondo"));
+		Ordenes ("wait 3.1");
+		Assert.Equal ("ESCENA_SELECCION_COCHE", Application.loadedLevelName);
+		Assert.False (musica.GetComponent<AudioSource> ().mute);
 		Ordenes ("key Home");
 		Assert.Equal ("quit", UltimaSalida ());
 	}
