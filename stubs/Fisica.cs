@@ -204,10 +204,7 @@ namespace UnityEngine
 			foreach (Rigidbody rb in cuerpos)
 			{
 				HashSet<Transform> propios = new HashSet<Transform> (rb.transform.Jerarquia ());
-				foreach (Collider a in todos)
-					if (propios.Contains (a.transform))
-						foreach (Collider b in todos)
-							if (!propios.Contains (b.transform) && (a.isTrigger || b.isTrigger) && Solapan (a, b)) actuales.Add (new Par (a, b));
+				actuales.UnionWith (Pares (propios, todos, (a, b) => a.isTrigger || b.isTrigger));
 			}
 			foreach (Par p in actuales)
 			{
@@ -306,12 +303,18 @@ namespace UnityEngine
 
 		static List<Par> Choques (HashSet<Transform> propios, List<Collider> todos, HashSet<Collider> suelo)
 		{
-			List<Par> choques = new List<Par> ();
+			return Pares (propios, todos, (a, b) => !a.isTrigger && !b.isTrigger && !suelo.Contains (b));
+		}
+
+		// Each of the body's colliders with each other collider that overlaps it and passes the filter
+		static List<Par> Pares (HashSet<Transform> propios, List<Collider> todos, System.Func<Collider, Collider, bool> filtro)
+		{
+			List<Par> pares = new List<Par> ();
 			foreach (Collider a in todos)
-				if (!a.isTrigger && propios.Contains (a.transform))
+				if (propios.Contains (a.transform))
 					foreach (Collider b in todos)
-						if (!b.isTrigger && !propios.Contains (b.transform) && !suelo.Contains (b) && Solapan (a, b)) choques.Add (new Par (a, b));
-			return choques;
+						if (!propios.Contains (b.transform) && filtro (a, b) && Solapan (a, b)) pares.Add (new Par (a, b));
+			return pares;
 		}
 	}
 }
