@@ -154,14 +154,17 @@ public class EfectosCoche : MonoBehaviour
 					estela_ruedas_agua_1.enableEmission = false;
 				}
 			
+				// Las estelas de tierra y nieve quedan desactivadas sobre agua
+				estela_ruedas_tierra_0.enableEmission = false;
+				estela_ruedas_tierra_1.enableEmission = false;
+				estela_ruedas_nieve_0.enableEmission = false;
+				estela_ruedas_nieve_1.enableEmission = false;
 			}
 			// Si no estamos sobre agua...
 			else
 			{
 				// El resto de estelas de ruedas quedan desactivadas sobre agua...
 				estela_ruedas_agua_0.enableEmission = false;
-				// Water trails are switched off here, but the dirt and snow trails are not
-				// switched off when moving onto water, so they keep their last emission state.
 				estela_ruedas_agua_1.enableEmission = false;
 				
 				if (velocidad_rigidbody > 5 && (superficie == "Tierra" || superficie == "BaseTierra"))
@@ -170,6 +173,8 @@ public class EfectosCoche : MonoBehaviour
 					estela_ruedas_tierra_1.enableEmission = true;
 					estela_ruedas_tierra_0.startSpeed = velocidad_rigidbody;
 					estela_ruedas_tierra_1.startSpeed = estela_ruedas_tierra_0.startSpeed;
+					estela_ruedas_nieve_0.enableEmission = false;
+					estela_ruedas_nieve_1.enableEmission = false;
 				}
 
 				else if (velocidad_rigidbody > 5 && (superficie == "Nieve" || superficie == "BaseNieve"))
@@ -178,6 +183,8 @@ public class EfectosCoche : MonoBehaviour
 					estela_ruedas_nieve_1.enableEmission = true;
 					estela_ruedas_nieve_0.startSpeed = velocidad_rigidbody;
 					estela_ruedas_nieve_1.startSpeed = estela_ruedas_nieve_0.startSpeed;
+					estela_ruedas_tierra_0.enableEmission = false;
+					estela_ruedas_tierra_1.enableEmission = false;
 				}
 				
 				else
@@ -274,6 +281,10 @@ public class EfectosCoche : MonoBehaviour
 				{
 					objeto_particulas_derrape_asfalto_0.SetActive (true);
 					objeto_particulas_derrape_asfalto_1.SetActive (true);
+					objeto_particulas_derrape_tierra_0.SetActive (false);
+					objeto_particulas_derrape_tierra_1.SetActive (false);
+					objeto_particulas_derrape_nieve_0.SetActive (false);
+					objeto_particulas_derrape_nieve_1.SetActive (false);
 					
 					// The same trail object is used on asphalt, dirt and snow.
 					trail_derrape_asfalto.SetActive (true);
@@ -283,6 +294,10 @@ public class EfectosCoche : MonoBehaviour
 				{
 					objeto_particulas_derrape_tierra_0.SetActive (true);
 					objeto_particulas_derrape_tierra_1.SetActive (true);
+					objeto_particulas_derrape_asfalto_0.SetActive (false);
+					objeto_particulas_derrape_asfalto_1.SetActive (false);
+					objeto_particulas_derrape_nieve_0.SetActive (false);
+					objeto_particulas_derrape_nieve_1.SetActive (false);
 					
 					trail_derrape_asfalto.SetActive (true);
 					sound_derrape.volume = 0.4f;
@@ -292,6 +307,10 @@ public class EfectosCoche : MonoBehaviour
 				{
 					objeto_particulas_derrape_nieve_0.SetActive (true);
 					objeto_particulas_derrape_nieve_1.SetActive (true);
+					objeto_particulas_derrape_asfalto_0.SetActive (false);
+					objeto_particulas_derrape_asfalto_1.SetActive (false);
+					objeto_particulas_derrape_tierra_0.SetActive (false);
+					objeto_particulas_derrape_tierra_1.SetActive (false);
 					
 					trail_derrape_asfalto.SetActive (true);
 					sound_derrape.volume = 0.4f;

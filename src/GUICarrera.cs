@@ -141,6 +141,9 @@ public class GUICarrera : MonoBehaviour
     public virtual  void MostrarNuevoMensaje(string msj, float t)
     {
         duracion_mensaje = t;
+        // A fade-out or hold left from the previous message must not cut this one short.
+        disminuir_alpha = false;
+        StopAllCoroutines();
         guitext_mensaje.text = msj;
         Color color_texto = guitext_mensaje.color;
         color_texto.a = 0;

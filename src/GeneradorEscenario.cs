@@ -372,7 +372,7 @@ public class GeneradorEscenario : MonoBehaviour {
 							GameObject arbusto=(GameObject) Instantiate(arbusto_entorno);
 							arbusto.transform.position=hit.point;
 							// Tamaño aleatorio del arbusto
-							int size_aleatorio=Random.Range(2,3);
+							int size_aleatorio=Random.Range(2,4);
 							arbusto.transform.localScale = new Vector3(size_aleatorio, size_aleatorio, size_aleatorio);
 							arbusto.transform.parent=contenedor_arboles.gameObject.transform;
 						}

@@ -92,10 +92,10 @@ public class ParametrosCoche : MonoBehaviour
 	
 	
 	
-	public virtual void SetEngineTorque (float e) { engine_torque = e; }
+	public virtual void SetEngineTorque (float e) { engine_torque = e; engine_torque_original = e; }
 	/// <summary>
 	/// Starting a second call while one is still running lets the first one restore the original
-	/// torque early. SetEngineTorque also does not change the value that gets restored.
+	/// torque early. The value restored is the one last given to SetEngineTorque.
 	/// </summary>
 	public virtual IEnumerator SetEngineTorqueSalidaDrifting (float t) 
 	{
@@ -193,9 +193,8 @@ public class ParametrosCoche : MonoBehaviour
 		// The default is the midpoint of the range; for example, min 1 and max 3 give 2.
 		sensibilidad_controles = PlayerPrefs.GetFloat ("SensibilidadControles",((max_sensibilidad_controles+min_sensibilidad_controles)/2));
 	
-		// The default divides by 1.5, not 2, so it is not the midpoint; for example, min 0 and max
-		// 1 give about 0.67, and min 1 and max 2 give 2, which lies above the max.
-		input_frenos = PlayerPrefs.GetFloat ("AjustesInputFrenos",((max_input_frenos+min_input_frenos)/1.5f));
+		// The default is the midpoint of the range, as for the sensitivity.
+		input_frenos = PlayerPrefs.GetFloat ("AjustesInputFrenos",((max_input_frenos+min_input_frenos)/2));
 	
 		// An unset key counts as 1, meaning on. Any other stored value leaves the inspector
 		// setting unchanged.
@@ -234,7 +233,7 @@ public class ParametrosCoche : MonoBehaviour
 		// These go through the setters, so the defaults also overwrite the saved PlayerPrefs. They
 		// use the same formulas as the Awake defaults.
 		SetSensibilidadControles ((max_sensibilidad_controles + min_sensibilidad_controles) / 2);
-		SetInputFrenos ((max_input_frenos+min_input_frenos)/1.5f);
+		SetInputFrenos ((max_input_frenos+min_input_frenos)/2);
 		SetAyudaDireccion (true);
 	}
 

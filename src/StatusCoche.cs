@@ -32,7 +32,7 @@ public class StatusCoche : MonoBehaviour {
 	
 	/// <summary>
 	/// Every counter is reset before the torque is applied, so status 0 restores the torque read in
-	/// Awake.
+	/// Start, after the rain penalty and the upgrades.
 	/// </summary>
 	public void RestaurarStatusMonoplaza ()
 	{
@@ -44,7 +44,7 @@ public class StatusCoche : MonoBehaviour {
 		ComprobarStatusVehiculo();
 	}
 	
-	void Awake () 
+	void Start () 
 	{
 		AjustarGUI();
 		// Referencia a la instancia del Script_ParametrosCoche
@@ -61,10 +61,8 @@ public class StatusCoche : MonoBehaviour {
 	public void ModificarEstadoImpactos () 
 	{
 		impactos++;
-		// The torque applied here comes from the status worked out on the previous call, because
-		// ComprobarStatusVehiculo runs after it.
-		script_parametros_coche.SetEngineTorque(engine_torque_status[status]);
 		ComprobarStatusVehiculo();
+		script_parametros_coche.SetEngineTorque(engine_torque_status[status]);
 	}
 
 	/// <summary>
@@ -84,8 +82,8 @@ public class StatusCoche : MonoBehaviour {
 		{
 			desgaste_ruedas=2;
 		}
-		script_parametros_coche.SetEngineTorque(engine_torque_status[status]);
 		ComprobarStatusVehiculo();
+		script_parametros_coche.SetEngineTorque(engine_torque_status[status]);
 	}
 	
 	public void ComprobarStatusVehiculo()
@@ -161,7 +159,7 @@ public class StatusCoche : MonoBehaviour {
 	public void AjustarGUI ()
 	{
 		imagen_hud_status=(GUITexture) GameObject.Find("HUDStatusMonoplaza").GetComponent(typeof(GUITexture));
-		// Runs from Awake, before any status check, so the HUD starts on the undamaged image.
+		// Runs from Start, before any status check, so the HUD starts on the undamaged image.
 		imagen_hud_status.guiTexture.texture=imagen_hud_status_1;
 	}
 }

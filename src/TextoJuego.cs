@@ -96,7 +96,7 @@ public class TextoJuego : MonoBehaviour
 	
 	public static string[] array_tiempo = new string[]{"Tiempo" , "Time"};
 	
-	public static string[] array_mensaje_escena_precarga = new string[]{"Creando escenario" , "Creando escenario"};
+	public static string[] array_mensaje_escena_precarga = new string[]{"Creando escenario" , "Creating scenery"};
 	
 	/// <summary>
 	/// Both texts break onto a second line with \n, so whatever draws them must leave room for two

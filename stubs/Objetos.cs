@@ -142,6 +142,7 @@ namespace UnityEngine
 			return c;
 		}
 		public Coroutine StartCoroutine_Auto (IEnumerator rutina) { return StartCoroutine (rutina); }
+		public void StopAllCoroutines () { Motor.corrutinas.RemoveAll (c => c.dueno == this); }
 	}
 
 	public class YieldInstruction {}

@@ -140,6 +140,7 @@ public class CocheTests : Prueba
 	[Fact]
 	public void Los_golpes_fuertes_y_el_tiempo_fuera_de_pista_bajan_el_par_y_cambian_el_estado ()
 	{
+		PlayerPrefs.SetInt ("MejorasEngine", 2);
 		Iniciar ("ESCENA_JUGABLE");
 		Ordenes ("wait 0.1");
 		Golpe (10);
@@ -147,15 +148,13 @@ public class CocheTests : Prueba
 		Assert.Contains ("texture HUDStatusMonoplaza [Status_1]", Pantalla ());
 		Golpe (25);
 		Assert.Contains ("texture HUDStatusMonoplaza [Status_4]", Pantalla ());
-		Assert.Equal (80, Parametros ().GetEngineTorque ());
-		Golpe (25);
-		Assert.Equal (76, Parametros ().GetEngineTorque ());
+		Assert.Equal (81, Parametros ().GetEngineTorque ());
 		Colocar (Sitio ("BaseNieve"), 0, 0);
 		Ordenes ("wait 6.9");
 		Assert.Contains ("[Status_4]", Pantalla ());
 		Ordenes ("wait 0.2");
 		Assert.Contains ("texture HUDStatusMonoplaza [Status_5]", Pantalla ());
-		Assert.Equal (72, Parametros ().GetEngineTorque ());
+		Assert.Equal (77, Parametros ().GetEngineTorque ());
 	}
 
 	[Fact]
@@ -225,7 +224,7 @@ public class CocheTests : Prueba
 		Assert.Equal (0, Time.timeScale);
 		Assert.Equal (0, AudioListener.volume);
 		string pantalla = Pantalla ();
-		foreach (string texto in new[] { "slider 1 1 (0.5 - 1.5)", "slider 2 133.33 (50 - 150)", "texture BotonContinuar", "texture BotonMainMenu", "texture MarcaAyudaDireccion", "texture BotonRestaurar", "texture BotonSonidoMotor", "texture BotonSonidoMusica" })
+		foreach (string texto in new[] { "slider 1 1 (0.5 - 1.5)", "slider 2 100 (50 - 150)", "texture BotonContinuar", "texture BotonMainMenu", "texture MarcaAyudaDireccion", "texture BotonRestaurar", "texture BotonSonidoMotor", "texture BotonSonidoMusica" })
 			Assert.Contains (texto, pantalla);
 		Assert.DoesNotContain ("BotonAcelerador", pantalla);
 		Ordenes ("slider 1 1.2", "slider 2 120", "tap BotonAyudaDireccion", "tap BotonSonidoMusica");
@@ -256,7 +255,7 @@ public class CocheTests : Prueba
 		Assert.DoesNotContain ("MarcaAyudaDireccion", Pantalla ());
 		Ordenes ("tap BotonRestaurar");
 		Assert.Contains ("slider 1 1 (", Pantalla ());
-		Assert.Contains ("slider 2 133.33 (", Pantalla ());
+		Assert.Contains ("slider 2 100 (", Pantalla ());
 		Assert.Contains ("texture MarcaAyudaDireccion", Pantalla ());
 		Assert.Equal (1, PlayerPrefs.GetFloat ("SensibilidadControles"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("AyudaDireccion"));
@@ -303,6 +302,7 @@ public class CocheTests : Prueba
 	[Fact]
 	public void Un_giro_brusco_a_velocidad_hace_drifting_y_al_salir_da_mas_par_un_segundo ()
 	{
+		PlayerPrefs.SetInt ("MejorasEngine", 2);
 		Iniciar ("ESCENA_JUGABLE");
 		Ordenes ("wait 6", "press BotonAcelerador", "wait 5", "press BotonDerecha", "wait 0.1");
 		Assert.True (Deslizamiento () >= Parametros ().GetSidewaysSlipMinimoDrifting ());
@@ -315,7 +315,7 @@ public class CocheTests : Prueba
 		Ordenes ("wait 0.9");
 		Assert.Equal (100, Parametros ().GetEngineTorque ());
 		Ordenes ("wait 0.2");
-		Assert.Equal (80, Parametros ().GetEngineTorque ());
+		Assert.Equal (85, Parametros ().GetEngineTorque ());
 	}
 
 	// Con la misma semilla y un ajuste guardado, acelera 4 s desde la salida y, sin gas, mantiene el botón s segundos;

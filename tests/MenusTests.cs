@@ -48,7 +48,7 @@ public class MenusTests : Prueba
 	{
 		Iniciar ("ESCENA_PRECARGA");
 		Ordenes ("wait 1.9");
-		Assert.Contains ("text Mensaje: Creando escenario", Pantalla ());
+		Assert.Contains ("text Mensaje: Creating scenery", Pantalla ());
 		Assert.Contains ("text Cargando: Loading...", Pantalla ());
 		Assert.Equal ("ESCENA_PRECARGA", Application.loadedLevelName);
 		Ordenes ("wait 0.2");
