@@ -41,7 +41,6 @@ public class CambioCamara : MonoBehaviour {
 		
 		// Clicking the camera button mutes the audio for 0.3 s and moves to the next of three
 		// chase-camera distances.
-		bool sw = true ;
 		
 		for (int i=0 ; i < Input.touchCount ; i++)
 		{
@@ -55,7 +54,7 @@ public class CambioCamara : MonoBehaviour {
 					}
 		}
 		
-			if (boton_cambio_camara_pulsado == sw)
+			if (boton_cambio_camara_pulsado == true)
 			{
 				boton_cambio_camara_pulsado = false ;
 				CambiarSiguienteVistaCamara() ;

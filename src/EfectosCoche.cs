@@ -129,14 +129,11 @@ public class EfectosCoche : MonoBehaviour
 
 	public virtual void Update () 
 	{
-		// This flag only stands in for true. The comparison below is the same as sobre_agua ==
-		// true.
-		bool mostrar_estelas_siempre = true;
 		// Activamos las estelas según el terreno sobre el que nos encontremos
 		if (sobre_suelo == true)
 		{
 			// Si estamos sobre agua...
-			if (sobre_agua == mostrar_estelas_siempre)
+			if (sobre_agua == true)
 			{
 				// Speed is in units per second. Above 5 the trail particles are launched at the
 				// car's own speed, so for example at 20 both emitters get startSpeed 20.
@@ -263,12 +260,11 @@ public class EfectosCoche : MonoBehaviour
 
 	public virtual void EfectosParticulasDerrape () 
 	{
-		bool enable_particles = true;
 		// Si estamos sobre suelo...
 		if (sobre_suelo == true && sobre_agua == false)
 		{
 			// Si estamos derrapando o estamos en drifting... Activamos los efectos de derrape 
-			if (driftando == enable_particles || (Mathf.Abs (ground_hit_rueda_trasera_derecha.sidewaysSlip) >= script_parametros_coche.GetSidewaysSlipMinimoDerrape () || Mathf.Abs (ground_hit_rueda_trasera_izquierda.sidewaysSlip) >= script_parametros_coche.GetSidewaysSlipMinimoDerrape ()))
+			if (driftando == true || (Mathf.Abs (ground_hit_rueda_trasera_derecha.sidewaysSlip) >= script_parametros_coche.GetSidewaysSlipMinimoDerrape () || Mathf.Abs (ground_hit_rueda_trasera_izquierda.sidewaysSlip) >= script_parametros_coche.GetSidewaysSlipMinimoDerrape ()))
 			{
 				derrapando = true;
 

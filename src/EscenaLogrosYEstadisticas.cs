@@ -56,7 +56,6 @@ public class EscenaLogrosYEstadisticas : MonoBehaviour
 	{
 		// A button fires only on release: touches that begin on it set a flag, and the action runs
 		// once no finger is on the screen.
-		bool pulsado_si = true;
 		//BUCLE PARA COMPROBAR QUE BOTONES ESTAN AHORA PULSADOS
 		for (int dedo_pulsado = 0; dedo_pulsado < Input.touchCount; dedo_pulsado++) {
 			//OBTENER LA POSICION DEL PRIMER TOUCH
@@ -71,7 +70,7 @@ public class EscenaLogrosYEstadisticas : MonoBehaviour
 		
 		// esto es para cuando no haya ningún dedo en la pantalla
 		//REINICIAR FINALMENTE LAS BANDERAS
-		if (Input.touchCount == 0 && boton_atras_pulsado == pulsado_si) {
+		if (Input.touchCount == 0 && boton_atras_pulsado == true) {
 			// The flag is never cleared here; repeated calls are ignored by the cargando_escena
 			// guard.
 			StartCoroutine(this.CargarEscena("ESCENA_INTERMEDIA_INTERSTICIAL"));

@@ -51,7 +51,6 @@ public class EscenaOpcionesControlSetting : MonoBehaviour
 	{
 		// Only the first button hit by a starting touch is flagged; each button acts when all
 		// fingers are lifted.
-		bool pulsado_si = true;
 				
 		//BUCLE PARA COMPROBAR QUE BOTONES ESTAN AHORA PULSADOS
 		for (int dedo_pulsado = 0; dedo_pulsado < Input.touchCount; dedo_pulsado++) {
@@ -73,7 +72,7 @@ public class EscenaOpcionesControlSetting : MonoBehaviour
 		//REINICIAR FINALMENTE LAS BANDERAS
 		if (Input.touchCount == 0) {
 			//AQUI YA NO HAY NINGÚN DEDO TACADO EN LA PANTALLA
-			if (boton_control_botones_0_pulsado == pulsado_si) {
+			if (boton_control_botones_0_pulsado == true) {
 				//GENERAMOS EFECTO DE SONIDO DE CLICK
 				efecto_sonido_boton.PlayOneShot(efecto_sonido_boton.clip, 1.0f);
 				// Clearing the flag stops the same choice from being applied again on later
@@ -82,21 +81,21 @@ public class EscenaOpcionesControlSetting : MonoBehaviour
 				PlayerPrefs.SetString("Control", "Botones_0");
 				this.EstablecerTextoInfo();
 				this.MostrarSimboloBotonesActivos();
-			} else if (boton_control_volante_joystick_pulsado == pulsado_si) {
+			} else if (boton_control_volante_joystick_pulsado == true) {
 				//GENERAMOS EFECTO DE SONIDO DE CLICK
 				efecto_sonido_boton.PlayOneShot(efecto_sonido_boton.clip, 1.0f);
 				boton_control_volante_joystick_pulsado = false;
 				PlayerPrefs.SetString("Control", "Volante");
 				this.EstablecerTextoInfo();
 				this.MostrarSimboloBotonesActivos();
-			} else if (boton_control_acelerometro_pulsado == pulsado_si) {
+			} else if (boton_control_acelerometro_pulsado == true) {
 				//GENERAMOS EFECTO DE SONIDO DE CLICK
 				efecto_sonido_boton.PlayOneShot(efecto_sonido_boton.clip, 1.0f);
 				boton_control_acelerometro_pulsado = false;
 				PlayerPrefs.SetString("Control", "Acelerometro");
 				this.EstablecerTextoInfo();
 				this.MostrarSimboloBotonesActivos();
-			} else if (boton_atras_pulsado == pulsado_si) {
+			} else if (boton_atras_pulsado == true) {
 				// The back flag is not cleared, and only the cargando_escena guard prevents
 				// repeated loads.
 				StartCoroutine(this.CargarEscena("ESCENA_INTERMEDIA_INTERSTICIAL"));

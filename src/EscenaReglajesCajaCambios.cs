@@ -81,7 +81,6 @@ public class EscenaReglajesCajaCambios : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		bool boolean = true;
 		{
 			for ( int i = 0; i < Input.touchCount; i++ )
 			{
@@ -107,7 +106,7 @@ public class EscenaReglajesCajaCambios : MonoBehaviour
 		{
 			// Leaving is the only place the tuning is written, so slider changes are lost if the
 			// scene is left any other way.
-			if ( this.boton_atras_pulsado == boolean )
+			if ( this.boton_atras_pulsado == true )
 			{
 				this.boton_atras_pulsado = false;
 				PlayerPrefs.SetFloat("Marcha_1", this.array_velocidad_maxima_marchas[0]);
@@ -124,7 +123,7 @@ public class EscenaReglajesCajaCambios : MonoBehaviour
 			{
 				// Restoring swaps in fresh default top speeds but does not touch the saved keys;
 				// the defaults are persisted only if Back is pressed afterwards.
-				if ( this.boton_restaurar_reglajes_pulsado == boolean )
+				if ( this.boton_restaurar_reglajes_pulsado == true )
 				{
 					this.boton_restaurar_reglajes_pulsado = false;
 					if ( this.tipo_reglajes == TipoReglajes.Formula_1 )

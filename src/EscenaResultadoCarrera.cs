@@ -51,7 +51,6 @@ public class EscenaResultadoCarrera : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool boolean = true;
 		{
 			for ( int i = 0; i < Input.touchCount; i++ )
 			{
@@ -67,7 +66,7 @@ public class EscenaResultadoCarrera : MonoBehaviour
 		}
 		// Stays true after the coroutine starts; the cargando_escena guard in CargarEscena stops
 		// repeat loads on later frames.
-		if ( Input.touchCount == 0 && this.boton_continuar_pulsado == boolean )
+		if ( Input.touchCount == 0 && this.boton_continuar_pulsado == true )
 		{
 			this.StartCoroutine_Auto(this.CargarEscena("ESCENA_INTERMEDIA_INTERSTICIAL"));
 		}

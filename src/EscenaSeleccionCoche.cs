@@ -101,7 +101,6 @@ public class EscenaSeleccionCoche : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool boolean = true;
 		{
 			for ( int i = 0; i < Input.touchCount; i++ )
 			{
@@ -163,7 +162,7 @@ public class EscenaSeleccionCoche : MonoBehaviour
 		}
 		if ( Input.touchCount == 0 )
 		{
-			if ( this.boton_iniciar_carrera_pulsado == boolean )
+			if ( this.boton_iniciar_carrera_pulsado == true )
 			{
 				this.boton_iniciar_carrera_pulsado = false;
 				VariablesGlobales.coche_seleccionado = this.contador_coche;
@@ -171,7 +170,7 @@ public class EscenaSeleccionCoche : MonoBehaviour
 			}
 			else
 			{
-				if ( this.boton_flecha_derecha_pulsado == boolean )
+				if ( this.boton_flecha_derecha_pulsado == true )
 				{
 					this.boton_flecha_derecha_pulsado = false;
 					Color color = this.boton_flecha_derecha.color;
@@ -197,7 +196,7 @@ public class EscenaSeleccionCoche : MonoBehaviour
 				}
 				else
 				{
-					if ( this.boton_flecha_izquierda_pulsado == boolean )
+					if ( this.boton_flecha_izquierda_pulsado == true )
 					{
 						this.boton_flecha_izquierda_pulsado = false;
 						Color color = this.boton_flecha_izquierda.color;
@@ -219,19 +218,19 @@ public class EscenaSeleccionCoche : MonoBehaviour
 					}
 					else
 					{
-						if ( this.boton_logros_pulsado == boolean )
+						if ( this.boton_logros_pulsado == true )
 						{
 							this.StartCoroutine_Auto(this.CargarEscena("ESCENA_LOGROS_Y_ESTADISTICAS"));
 						}
 						else
 						{
-							if ( this.boton_opciones_control_pulsado == boolean )
+							if ( this.boton_opciones_control_pulsado == true )
 							{
 								this.StartCoroutine_Auto(this.CargarEscena("MENU_OPTIONS_CONTROL_SETTINGS"));
 							}
 							else
 							{
-								if ( this.boton_salir_pulsado == boolean )
+								if ( this.boton_salir_pulsado == true )
 								{
 									Application.Quit();
 								}

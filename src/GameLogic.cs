@@ -58,8 +58,6 @@ public class GameLogic : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		bool sw = true ;
-		
 		// The countdown starts once, on the first frame the start is allowed.
 		if(script_gestionar_salida.GetSalidaPermitida() && !crono_iniciado)
 		{
@@ -73,7 +71,7 @@ public class GameLogic : MonoBehaviour {
 		
 		// Reaching zero disqualifies; final_carrera set at once inside FinalCarrera keeps this
 		// from starting the coroutine again next frame.
-		if(script_cronometro.TiempoCronoNumerico() <= 0 && crono_iniciado == sw && final_carrera == false )
+		if(script_cronometro.TiempoCronoNumerico() <= 0 && crono_iniciado == true && final_carrera == false )
 			StartCoroutine(FinalCarrera(true) );
 		
 		// Passing the third checkpoint finishes the race.

@@ -44,10 +44,9 @@ public class MusicaFondo : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		var encendida = true;
 		// Muting is checked every frame, so a change to the global flag takes effect straight
 		// away.
-		if (VariablesGlobales.reproducir_musica == encendida) {
+		if (VariablesGlobales.reproducir_musica == true) {
 			sound_source.mute = false;
 		} else { 
 			sound_source.mute = true;

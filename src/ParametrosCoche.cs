@@ -125,11 +125,9 @@ public class ParametrosCoche : MonoBehaviour
 	
 	public virtual void SetAyudaDireccion (bool b) 
 	{ 
-		// This flag only stands in for true. The setting is stored as an int: 1 means on and 0
-		// means off.
-		bool saved_in_int_format = true;
+		// The setting is stored as an int: 1 means on and 0 means off.
 		ayuda_direccion = b;
-		if (b == saved_in_int_format)
+		if (b == true)
 			PlayerPrefs.SetInt ("AyudaDireccion",1); 
 		else PlayerPrefs.SetInt ("AyudaDireccion",0);
 	}
