@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 /// <summary>
 /// Chase camera that stays altura above the target and distancia behind it along the camera's own
@@ -70,9 +68,5 @@ public class CamaraCarSmooth : MonoBehaviour
 	{
 		Quaternion q = new Quaternion();
 		return q;
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -27,6 +27,4 @@ public class EscenaIntermediaIntersticial : MonoBehaviour
 		Application.LoadLevel("ESCENA_SELECCION_COCHE");
 		
 		}				
-			
-	public void Main() {}
 }

@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 /// <summary>
 /// Screen for tuning the top speed of each of six gears; values load from and save to PlayerPrefs
@@ -49,17 +46,16 @@ public class EscenaReglajesCajaCambios : MonoBehaviour
 	{
 		if ( this.tipo_reglajes == TipoReglajes.Formula_1 )
 		{
-			// Copied through ToBuiltin so that slider edits change this screen's array and not the
-			// shared ReglajesCoche table.
-			this.array_velocidad_maxima_marchas = (float[])new UnityScript.Lang.Array((IEnumerable)ReglajesCoche.array_velocidad_maxima_marchas_formula_1).ToBuiltin(typeof(float));
-			this.array_reglajes = (float[])new UnityScript.Lang.Array((IEnumerable)ReglajesCoche.array_reglajes_formula_1).ToBuiltin(typeof(float));
+			// Copied so that slider edits change this screen's array, not the shared ReglajesCoche table.
+			this.array_velocidad_maxima_marchas = (float[])ReglajesCoche.array_velocidad_maxima_marchas_formula_1.Clone();
+			this.array_reglajes = (float[])ReglajesCoche.array_reglajes_formula_1.Clone();
 		}
 		else
 		{
 			if ( this.tipo_reglajes == TipoReglajes.Rally )
 			{
-				this.array_velocidad_maxima_marchas = (float[])new UnityScript.Lang.Array((IEnumerable)ReglajesCoche.array_velocidad_maxima_marchas_rally).ToBuiltin(typeof(float));
-				this.array_reglajes = (float[])new UnityScript.Lang.Array((IEnumerable)ReglajesCoche.array_reglajes_rally).ToBuiltin(typeof(float));
+				this.array_velocidad_maxima_marchas = (float[])ReglajesCoche.array_velocidad_maxima_marchas_rally.Clone();
+				this.array_reglajes = (float[])ReglajesCoche.array_reglajes_rally.Clone();
 			}
 		}
 		// The skin must be sized before the first OnGUI call, which uses these sizes.
@@ -128,13 +124,13 @@ public class EscenaReglajesCajaCambios : MonoBehaviour
 					this.boton_restaurar_reglajes_pulsado = false;
 					if ( this.tipo_reglajes == TipoReglajes.Formula_1 )
 					{
-						this.array_velocidad_maxima_marchas = (float[])new UnityScript.Lang.Array((IEnumerable)ReglajesCoche.array_velocidad_maxima_marchas_formula_1).ToBuiltin(typeof(float));
+						this.array_velocidad_maxima_marchas = (float[])ReglajesCoche.array_velocidad_maxima_marchas_formula_1.Clone();
 					}
 					else
 					{
 						if ( this.tipo_reglajes == TipoReglajes.Rally )
 						{
-							this.array_velocidad_maxima_marchas = (float[])new UnityScript.Lang.Array((IEnumerable)ReglajesCoche.array_velocidad_maxima_marchas_rally).ToBuiltin(typeof(float));
+							this.array_velocidad_maxima_marchas = (float[])ReglajesCoche.array_velocidad_maxima_marchas_rally.Clone();
 						}
 					}
 				}
@@ -152,36 +148,36 @@ public class EscenaReglajesCajaCambios : MonoBehaviour
 		GUILayout.BeginArea(new Rect(this.pos_x_area, this.pos_y_area, this.ancho_area, this.alto_area));
 		GUILayout.BeginVertical(new GUILayoutOption[0]);
 		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		GUILayout.Label(RuntimeServices.op_Addition(TextoJuego.marcha, " 1"), new GUILayoutOption[0]);
+		GUILayout.Label(TextoJuego.marcha + " 1", new GUILayoutOption[0]);
 		// The slider clamps the stored value to its pair of limits, so a saved value outside them
 		// is pulled back in on the first frame it is drawn.
 		this.array_velocidad_maxima_marchas[0] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[0], this.array_reglajes[0], this.array_reglajes[1], new GUILayoutOption[0]);
-		GUILayout.Label(RuntimeServices.op_Addition(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[0]).ToString(), " Km/h"), new GUILayoutOption[0]);
+		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[0]).ToString() + " Km/h", new GUILayoutOption[0]);
 		GUILayout.EndHorizontal();
 		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		GUILayout.Label(RuntimeServices.op_Addition(TextoJuego.marcha, " 2"), new GUILayoutOption[0]);
+		GUILayout.Label(TextoJuego.marcha + " 2", new GUILayoutOption[0]);
 		this.array_velocidad_maxima_marchas[1] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[1], this.array_reglajes[2], this.array_reglajes[3], new GUILayoutOption[0]);
-		GUILayout.Label(RuntimeServices.op_Addition(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[1]).ToString(), " Km/h"), new GUILayoutOption[0]);
+		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[1]).ToString() + " Km/h", new GUILayoutOption[0]);
 		GUILayout.EndHorizontal();
 		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		GUILayout.Label(RuntimeServices.op_Addition(TextoJuego.marcha, " 3"), new GUILayoutOption[0]);
+		GUILayout.Label(TextoJuego.marcha + " 3", new GUILayoutOption[0]);
 		this.array_velocidad_maxima_marchas[2] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[2], this.array_reglajes[4], this.array_reglajes[5], new GUILayoutOption[0]);
-		GUILayout.Label(RuntimeServices.op_Addition(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[2]).ToString(), " Km/h"), new GUILayoutOption[0]);
+		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[2]).ToString() + " Km/h", new GUILayoutOption[0]);
 		GUILayout.EndHorizontal();
 		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		GUILayout.Label(RuntimeServices.op_Addition(TextoJuego.marcha, " 4"), new GUILayoutOption[0]);
+		GUILayout.Label(TextoJuego.marcha + " 4", new GUILayoutOption[0]);
 		this.array_velocidad_maxima_marchas[3] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[3], this.array_reglajes[6], this.array_reglajes[7], new GUILayoutOption[0]);
-		GUILayout.Label(RuntimeServices.op_Addition(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[3]).ToString(), " Km/h"), new GUILayoutOption[0]);
+		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[3]).ToString() + " Km/h", new GUILayoutOption[0]);
 		GUILayout.EndHorizontal();
 		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		GUILayout.Label(RuntimeServices.op_Addition(TextoJuego.marcha, " 5"), new GUILayoutOption[0]);
+		GUILayout.Label(TextoJuego.marcha + " 5", new GUILayoutOption[0]);
 		this.array_velocidad_maxima_marchas[4] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[4], this.array_reglajes[8], this.array_reglajes[9], new GUILayoutOption[0]);
-		GUILayout.Label(RuntimeServices.op_Addition(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[4]).ToString(), " Km/h"), new GUILayoutOption[0]);
+		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[4]).ToString() + " Km/h", new GUILayoutOption[0]);
 		GUILayout.EndHorizontal();
 		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		GUILayout.Label(RuntimeServices.op_Addition(TextoJuego.marcha, " 6"), new GUILayoutOption[0]);
+		GUILayout.Label(TextoJuego.marcha + " 6", new GUILayoutOption[0]);
 		this.array_velocidad_maxima_marchas[5] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[5], this.array_reglajes[10], this.array_reglajes[11], new GUILayoutOption[0]);
-		GUILayout.Label(RuntimeServices.op_Addition(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[5]).ToString(), " Km/h"), new GUILayoutOption[0]);
+		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[5]).ToString() + " Km/h", new GUILayoutOption[0]);
 		GUILayout.EndHorizontal();
 		// Resets the label colour on the shared skin every frame so that later draws with this
 		// skin start from white.
@@ -231,9 +227,5 @@ public class EscenaReglajesCajaCambios : MonoBehaviour
 			Application.LoadLevel(escena);
 			yield break;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
-using UnityScript.Lang;
 
 /// <summary>
 /// Results screen: turns the checkpoint count into stars and experience, adds that to the saved
@@ -68,7 +66,7 @@ public class EscenaResultadoCarrera : MonoBehaviour
 		// repeat loads on later frames.
 		if ( Input.touchCount == 0 && this.boton_continuar_pulsado == true )
 		{
-			this.StartCoroutine_Auto(this.CargarEscena("ESCENA_INTERMEDIA_INTERSTICIAL"));
+			this.StartCoroutine(this.CargarEscena("ESCENA_INTERMEDIA_INTERSTICIAL"));
 		}
 	}
 
@@ -175,9 +173,5 @@ public class EscenaResultadoCarrera : MonoBehaviour
 			Application.LoadLevel(escena);
 			yield break;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

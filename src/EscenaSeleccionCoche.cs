@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 /// <summary>
 /// Car selection: arrows cycle through the cars, locked cars cannot be started, and other buttons
@@ -93,7 +90,7 @@ public class EscenaSeleccionCoche : MonoBehaviour
 		VariablesGlobales.lluvia_activa = false;
 		this.AjustarGUI();
 		this.efecto_sonido_boton = (AudioSource)this.GetComponent(typeof(AudioSource));
-		this.texto_experiencia.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(TextoJuego.experiencia, " "), this.experiencia.ToString());
+		this.texto_experiencia.text = TextoJuego.experiencia + " " + this.experiencia.ToString();
 		this.EstablecerBarritasNiveles(0);
 		this.EstablecerTextoDesbloqueo(0);
 		this.ComprobarCocheDesbloqueado(0);
@@ -166,7 +163,7 @@ public class EscenaSeleccionCoche : MonoBehaviour
 			{
 				this.boton_iniciar_carrera_pulsado = false;
 				VariablesGlobales.coche_seleccionado = this.contador_coche;
-				this.StartCoroutine_Auto(this.CargarEscena("ESCENA_PRECARGA"));
+				this.StartCoroutine(this.CargarEscena("ESCENA_PRECARGA"));
 			}
 			else
 			{
@@ -220,13 +217,13 @@ public class EscenaSeleccionCoche : MonoBehaviour
 					{
 						if ( this.boton_logros_pulsado == true )
 						{
-							this.StartCoroutine_Auto(this.CargarEscena("ESCENA_LOGROS_Y_ESTADISTICAS"));
+							this.StartCoroutine(this.CargarEscena("ESCENA_LOGROS_Y_ESTADISTICAS"));
 						}
 						else
 						{
 							if ( this.boton_opciones_control_pulsado == true )
 							{
-								this.StartCoroutine_Auto(this.CargarEscena("MENU_OPTIONS_CONTROL_SETTINGS"));
+								this.StartCoroutine(this.CargarEscena("MENU_OPTIONS_CONTROL_SETTINGS"));
 							}
 							else
 							{
@@ -394,9 +391,5 @@ public class EscenaSeleccionCoche : MonoBehaviour
 			Application.LoadLevel(escena);
 			yield break;
 		}
-	}
-
-	public virtual void Main()
-	{
 	}
 }

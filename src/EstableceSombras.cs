@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang;
-using UnityScript.Lang;
 
 /// <summary>
 /// Component with no behaviour.
@@ -9,7 +7,4 @@ using UnityScript.Lang;
 [Serializable]
 public class EstableceSombras : MonoBehaviour
 {
-	public virtual void Main()
-	{
-	}
 }

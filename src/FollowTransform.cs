@@ -26,5 +26,4 @@ public class FollowTransform : MonoBehaviour
 		if (faceForward)
 			thisTransform.forward = targetTransform.forward;
 	}
-	public void Main() {}
 }

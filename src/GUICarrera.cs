@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class GUICarrera : MonoBehaviour
@@ -123,10 +122,10 @@ public class GUICarrera : MonoBehaviour
     public virtual void Update()
     {
         // Velocity is in m/s; times 3.6 gives km/h, floored, so 10 m/s shows "36 Km/h".
-        hud_velocimetro.text = (RuntimeServices.op_Addition(Mathf.FloorToInt((velocidad_rigidbody * 3.6f)).ToString(), " Km/h"));
+        hud_velocimetro.text = Mathf.FloorToInt((velocidad_rigidbody * 3.6f)).ToString() + " Km/h";
         // The gear index is zero-based, so 1 is added for display.
-        hud_marchas.text = (RuntimeServices.op_Addition((script_control_coche_player.GetMarchaActual() + 1).ToString(), " Gear"));
-        hud_crono.text = (RuntimeServices.op_Addition("Tiempo : ", script_cronometro.TiempoCronoTexto()));
+        hud_marchas.text = (script_control_coche_player.GetMarchaActual() + 1).ToString() + " Gear";
+        hud_crono.text = "Tiempo : " + script_cronometro.TiempoCronoTexto();
     }
 
     public virtual  IEnumerator DisminuirAlpha(float t)

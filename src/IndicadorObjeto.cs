@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [System.Serializable]
 public class IndicadorObjeto : MonoBehaviour
@@ -70,7 +69,7 @@ public class IndicadorObjeto : MonoBehaviour
             if (mostrar_distancia)
             {
                 // Floored distance followed by the text: 123.7 with " m" shows "123 m".
-                guitext_indicador_distancia.guiText.text = (RuntimeServices.op_Addition(Mathf.FloorToInt(distancia).ToString(), texto_a_mostrar));
+                guitext_indicador_distancia.guiText.text = Mathf.FloorToInt(distancia).ToString() + texto_a_mostrar;
             }
             else
             {

@@ -13,7 +13,4 @@ public class IniciarPublicidad : MonoBehaviour
 			Publicidad.IniciarIntersticialAdmob();
 			
 		}
-	 	
-	public void Main() {}
-
 }

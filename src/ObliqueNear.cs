@@ -45,5 +45,4 @@ public class ObliqueNear : MonoBehaviour
 		vector3.w = -Vector3.Dot(vector2, vector);
 		camera.projectionMatrix = this.CalculateObliqueMatrix(matrix1, vector3);
 	}
-	public void Main() {}
 }

@@ -183,10 +183,10 @@ public class ParametrosCoche : MonoBehaviour
 		// If tipo_reglajes is neither Formula_1 nor Rally, the array stays null and the per-gear
 		// reads below throw.
 		if (tipo_reglajes == TipoReglajes.Formula_1)
-			array_velocidad_maxima_marchas = new UnityScript.Lang.Array (ReglajesCoche.array_velocidad_maxima_marchas_formula_1).ToBuiltin (typeof(float)) as float[];
+			array_velocidad_maxima_marchas = ReglajesCoche.array_velocidad_maxima_marchas_formula_1.Clone () as float[];
 		
 		else if (tipo_reglajes == TipoReglajes.Rally)
-			array_velocidad_maxima_marchas = new UnityScript.Lang.Array (ReglajesCoche.array_velocidad_maxima_marchas_rally).ToBuiltin (typeof(float)) as float[];
+			array_velocidad_maxima_marchas = ReglajesCoche.array_velocidad_maxima_marchas_rally.Clone () as float[];
 		
 		// The default is the midpoint of the range; for example, min 1 and max 3 give 2.
 		sensibilidad_controles = PlayerPrefs.GetFloat ("SensibilidadControles",((max_sensibilidad_controles+min_sensibilidad_controles)/2));

@@ -279,7 +279,4 @@ public class TextoJuego : MonoBehaviour
 
 			
     		}
-
-			
-	public void Main() {}
 }

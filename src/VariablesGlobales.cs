@@ -20,5 +20,4 @@ public class VariablesGlobales : MonoBehaviour
 
 	[System.NonSerialized]
 	public static int 		variable_contador_checkpoints;
-	public void Main (){}
 }

@@ -141,7 +141,6 @@ namespace UnityEngine
 			if (c.Avanzar ()) Motor.corrutinas.Add (c);
 			return c;
 		}
-		public Coroutine StartCoroutine_Auto (IEnumerator rutina) { return StartCoroutine (rutina); }
 		public void StopAllCoroutines () { Motor.corrutinas.RemoveAll (c => c.dueno == this); }
 	}
 
