@@ -28,7 +28,7 @@ public class Agua : MonoBehaviour
     {
         // Only the collider tagged as the water detector counts, so other parts of the car are
         // ignored.
-        if (other.collider.tag == "DetectorAgua")
+        if (other.tag == "DetectorAgua")
         {
             script_efectos_coche.SetSobreAgua(true);
         }
@@ -37,7 +37,7 @@ public class Agua : MonoBehaviour
     public virtual void OnTriggerStay(Collider other)
     {
         // Keeps the flag set every physics step while the detector stays inside.
-        if (other.collider.tag == "DetectorAgua")
+        if (other.tag == "DetectorAgua")
         {
             script_efectos_coche.SetSobreAgua(true);
         }
@@ -45,7 +45,7 @@ public class Agua : MonoBehaviour
 
     public virtual void OnTriggerExit(Collider other)
     {
-        if (other.collider.tag == "DetectorAgua")
+        if (other.tag == "DetectorAgua")
         {
             script_efectos_coche.SetSobreAgua(false);
         }

@@ -39,9 +39,9 @@ public class ConfiguracionRenderSetting : MonoBehaviour {
 		
 		RenderSettings.skybox = skybox_lluvia ;
 		
-		luz.light.intensity = intensidad_luz_lluvia ;
+		luz.intensity = intensidad_luz_lluvia ;
 		
-		luz.light.shadows = LightShadows.None ;
+		luz.shadows = LightShadows.None ;
 		
 		if(particulas_lluvia)
 			particulas_lluvia.SetActive(true) ;
@@ -59,9 +59,9 @@ public class ConfiguracionRenderSetting : MonoBehaviour {
 		
 		CambiarSkyBoxSoleado();
 		
-		luz.light.intensity = intensidad_luz_despejado ;
+		luz.intensity = intensidad_luz_despejado ;
 		
-		luz.light.shadows = LightShadows.None ;
+		luz.shadows = LightShadows.None ;
 			
 		}
 		

@@ -66,9 +66,9 @@ public class CreadorMuros : MonoBehaviour
 			// Tags decide which side a wall counts as; every wall built by one instance gets the
 			// same tag.
 			if (muro_derecha) {
-				muro.gameObject.tag = "MuroDerecha";   
+				muro.tag = "MuroDerecha";   
 			} else {
-				muro.gameObject.tag = "MuroIzquierda";
+				muro.tag = "MuroIzquierda";
 			}	
 			// Sign size follows segment length: 210 and up gets the 200 sign, 80 to 210 the 70
 			// sign, 30 to 80 the 20 sign, and shorter segments get none.

@@ -232,7 +232,7 @@ public class GeneradorEscenario : MonoBehaviour {
 		        bloque.transform.position = new Vector3(bloque.transform.position.x, -5, bloque.transform.position.z);
 				
 				// Añadimos todos los bloques al contenedor
-				bloque.transform.parent=contenedor_bloques_entorno.gameObject.transform;
+				bloque.transform.parent=contenedor_bloques_entorno.transform;
 	        }
 	    }
 		
@@ -344,7 +344,7 @@ public class GeneradorEscenario : MonoBehaviour {
 							// Tamaño aleatorio de los árboles
 							float size_aleatorio=Random.Range(0.8f,1.2f);
 							arbol.transform.localScale = new Vector3(size_aleatorio, size_aleatorio, size_aleatorio);
-							arbol.transform.parent=contenedor_arboles.gameObject.transform;
+							arbol.transform.parent=contenedor_arboles.transform;
 						}
 					}				
 				}
@@ -374,7 +374,7 @@ public class GeneradorEscenario : MonoBehaviour {
 							// Tamaño aleatorio del arbusto
 							int size_aleatorio=Random.Range(2,4);
 							arbusto.transform.localScale = new Vector3(size_aleatorio, size_aleatorio, size_aleatorio);
-							arbusto.transform.parent=contenedor_arboles.gameObject.transform;
+							arbusto.transform.parent=contenedor_arboles.transform;
 						}
 					}				
 				}

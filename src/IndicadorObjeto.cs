@@ -50,12 +50,12 @@ public class IndicadorObjeto : MonoBehaviour
         if (((posicion_relativa_al_player.z >= 0) && (distancia >= distancia_desactivar)))
         {
             {
-                Vector2 offset_x = guitext_indicador_distancia.guiText.pixelOffset;
+                Vector2 offset_x = guitext_indicador_distancia.pixelOffset;
                 offset_x.x = Camera.main.WorldToScreenPoint(transform.position).x;
-                guitext_indicador_distancia.guiText.pixelOffset = offset_x;
+                guitext_indicador_distancia.pixelOffset = offset_x;
             }
             // Hidden when the projected x falls off either screen edge.
-            if (((guitext_indicador_distancia.guiText.pixelOffset.x < 0) || (guitext_indicador_distancia.guiText.pixelOffset.x > Screen.width)))
+            if (((guitext_indicador_distancia.pixelOffset.x < 0) || (guitext_indicador_distancia.pixelOffset.x > Screen.width)))
             {
                 guitext_indicador_distancia.gameObject.SetActive(false);
             }
@@ -63,17 +63,17 @@ public class IndicadorObjeto : MonoBehaviour
             {
                 guitext_indicador_distancia.gameObject.SetActive(true);
             }
-            Vector2 offset_y = guitext_indicador_distancia.guiText.pixelOffset;
+            Vector2 offset_y = guitext_indicador_distancia.pixelOffset;
             offset_y.y = Camera.main.WorldToScreenPoint(transform.position).y + factor_altura_gui;
-            guitext_indicador_distancia.guiText.pixelOffset = offset_y;
+            guitext_indicador_distancia.pixelOffset = offset_y;
             if (mostrar_distancia)
             {
                 // Floored distance followed by the text: 123.7 with " m" shows "123 m".
-                guitext_indicador_distancia.guiText.text = Mathf.FloorToInt(distancia).ToString() + texto_a_mostrar;
+                guitext_indicador_distancia.text = Mathf.FloorToInt(distancia).ToString() + texto_a_mostrar;
             }
             else
             {
-                guitext_indicador_distancia.guiText.text = texto_a_mostrar;
+                guitext_indicador_distancia.text = texto_a_mostrar;
             }
         }
         else

@@ -159,7 +159,7 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 			boton_sonido_musica.gameObject.SetActive(true);
 
 			//Activa, si es necesario, la marca cuando la música de la escena está desactivada y se llama al menú
-			if ( musica_escena.gameObject.activeSelf == true){
+			if ( musica_escena.activeSelf == true){
 				marcar_silenciar_sonido_musica.gameObject.SetActive(false);
 			}
 			else {
@@ -300,13 +300,13 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 			boton_sonido_musica_pulsado = false;
 
 			//La música de la escena está activada, por tanto la desactivamos
-			if ( musica_escena.gameObject.activeSelf ){ 
-				musica_escena.gameObject.SetActive(false);
+			if ( musica_escena.activeSelf ){ 
+				musica_escena.SetActive(false);
 				marcar_silenciar_sonido_musica.gameObject.SetActive(true);
 			} 
 			//La música de la escena está desactivada, por tanto la activamos
 			else {
-				musica_escena.gameObject.SetActive(true);
+				musica_escena.SetActive(true);
 				marcar_silenciar_sonido_musica.gameObject.SetActive(false);
 			}
 		}

@@ -17,9 +17,9 @@ public class MiniMap : MonoBehaviour
 		// Example: width 1000 gives an 80 px square at x 460 and y height minus 128.
 		this.rect_camera.x = (Screen.width / 2) - (this.rect_camera.width / 2);
 		this.rect_camera.y = Screen.height - ((this.rect_camera.width * 1.6f));
-		this.camara.camera.pixelRect = rect_camera;
-		this.camara.camera.orthographicSize = 150.0f;
-		this.camara.camera.farClipPlane = 500.0f;
-		this.camara.camera.nearClipPlane = 0.2f;
+		this.camara.pixelRect = rect_camera;
+		this.camara.orthographicSize = 150.0f;
+		this.camara.farClipPlane = 500.0f;
+		this.camara.nearClipPlane = 0.2f;
 	}	
 }

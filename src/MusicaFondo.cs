@@ -31,7 +31,7 @@ public class MusicaFondo : MonoBehaviour
 	// Use this for initialization
 	public virtual void Start()
 	{
-		sound_source.audio.volume = 0.5f;
+		sound_source.volume = 0.5f;
 		sound_source.clip = this.sound_clip;
 		sound_source.loop = true;
 		if (!sound_source.isPlaying) {

@@ -10,7 +10,7 @@ public class PosicionadorGUITextRelativoFondo : MonoBehaviour
     {
         Vector2 offset_texto = guiText.pixelOffset;
         // Centres the text vertically on the background's midpoint, in pixels.
-        offset_texto.y = fondo_guitexture.guiTexture.pixelInset.y + (fondo_guitexture.guiTexture.pixelInset.height / 2);
+        offset_texto.y = fondo_guitexture.pixelInset.y + (fondo_guitexture.pixelInset.height / 2);
         guiText.pixelOffset = offset_texto;
     }
 }

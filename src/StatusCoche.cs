@@ -94,19 +94,19 @@ public class StatusCoche : MonoBehaviour {
 			// Sin desgaste de neumáticos: todo perfecto
 			if(desgaste_ruedas==0)
 			{
-				imagen_hud_status.guiTexture.texture=imagen_hud_status_1;
+				imagen_hud_status.texture=imagen_hud_status_1;
 				status=0;
 			}
 			// Desgaste medio de neumáticos (entre 7 y 15 segundos fuera pista)
 			else if(desgaste_ruedas==1)
 			{
-				imagen_hud_status.guiTexture.texture=imagen_hud_status_2;
+				imagen_hud_status.texture=imagen_hud_status_2;
 				status=1;
 			}
 			// Desgaste alto de neumáticos (más de 15 segundos fuera pista)
 			else if(desgaste_ruedas==2)
 			{
-				imagen_hud_status.guiTexture.texture=imagen_hud_status_3;
+				imagen_hud_status.texture=imagen_hud_status_3;
 				status=2;
 			}
 		}
@@ -116,19 +116,19 @@ public class StatusCoche : MonoBehaviour {
 			// Sin desgaste de neumáticos
 			if(desgaste_ruedas==0)
 			{
-				imagen_hud_status.guiTexture.texture=imagen_hud_status_4;
+				imagen_hud_status.texture=imagen_hud_status_4;
 				status=1;
 			}
 			// Desgaste medio de neumáticos
 			else if(desgaste_ruedas==1)
 			{
-				imagen_hud_status.guiTexture.texture=imagen_hud_status_5;
+				imagen_hud_status.texture=imagen_hud_status_5;
 				status=2;
 			}
 			// Desgaste alto de neumáticos
 			else if(desgaste_ruedas==2)
 			{
-				imagen_hud_status.guiTexture.texture=imagen_hud_status_6;
+				imagen_hud_status.texture=imagen_hud_status_6;
 				status=3;
 			}
 		}
@@ -139,19 +139,19 @@ public class StatusCoche : MonoBehaviour {
 			if(desgaste_ruedas==0)
 			{
 				status=2;
-				imagen_hud_status.guiTexture.texture=imagen_hud_status_7;
+				imagen_hud_status.texture=imagen_hud_status_7;
 			}
 			// Desgaste medio de neumáticos
 			else if(desgaste_ruedas==1)
 			{
 				status=3;
-				imagen_hud_status.guiTexture.texture=imagen_hud_status_8;
+				imagen_hud_status.texture=imagen_hud_status_8;
 			}
 			// Desgaste alto de neumáticos
 			else if(desgaste_ruedas==2)
 			{
 				status=4;
-				imagen_hud_status.guiTexture.texture=imagen_hud_status_9;
+				imagen_hud_status.texture=imagen_hud_status_9;
 			}
 		}
 	}
@@ -160,6 +160,6 @@ public class StatusCoche : MonoBehaviour {
 	{
 		imagen_hud_status=(GUITexture) GameObject.Find("HUDStatusMonoplaza").GetComponent(typeof(GUITexture));
 		// Runs from Start, before any status check, so the HUD starts on the undamaged image.
-		imagen_hud_status.guiTexture.texture=imagen_hud_status_1;
+		imagen_hud_status.texture=imagen_hud_status_1;
 	}
 }

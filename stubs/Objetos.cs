@@ -47,7 +47,6 @@ namespace UnityEngine
 			Motor.Registrar (this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return activo; } }
 		public bool activeInHierarchy { get { return activo && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
@@ -85,8 +84,6 @@ namespace UnityEngine
 		public GUIText guiText { get { return GetComponent<GUIText> (); } }
 		public GUITexture guiTexture { get { return GetComponent<GUITexture> (); } }
 		public Camera camera { get { return GetComponent<Camera> (); } }
-		public Light light { get { return GetComponent<Light> (); } }
-		public Collider collider { get { return GetComponent<Collider> (); } }
 		public Renderer renderer { get { return GetComponent<Renderer> (); } }
 
 		public static GameObject Find (string nombre) { return Motor.objetos.Find (o => o.name == nombre && o.activeInHierarchy); }
@@ -110,8 +107,6 @@ namespace UnityEngine
 		public GUIText guiText { get { return gameObject.guiText; } }
 		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
 		public Camera camera { get { return gameObject.camera; } }
-		public Light light { get { return gameObject.light; } }
-		public Collider collider { get { return gameObject.collider; } }
 		public Renderer renderer { get { return gameObject.renderer; } }
 	}
 
