@@ -59,9 +59,8 @@ public class CreadorMuros : MonoBehaviour
 			Vector3 escala = muro.transform.localScale;
 			escala.z = distancia;
 			muro.transform.localScale = escala;
-			float altura = altura_muro;
 			Vector3 escala_y = muro.transform.localScale;
-			escala_y.y = altura;
+			escala_y.y = altura_muro;
 			muro.transform.localScale = escala_y;
 			// Tags decide which side a wall counts as; every wall built by one instance gets the
 			// same tag.
@@ -77,23 +76,20 @@ public class CreadorMuros : MonoBehaviour
 				letrero.transform.parent = muro.transform;
 				// The offset is in the wall's local space, so the parent's scale also scales the
 				// two units.
-				float posicion_letrero_y = letrero.transform.localPosition.x + 2;
 				Vector3 posicion_letrero = letrero.transform.localPosition;
-				posicion_letrero.x = posicion_letrero_y;
+				posicion_letrero.x += 2;
 				letrero.transform.localPosition = posicion_letrero;
 			} else if (vector_distancia_puntos.magnitude >= 80 && vector_distancia_puntos.magnitude < 210) {
 				letrero = (GameObject)Instantiate(prefab_letrero_70, muro.transform.position, muro.transform.rotation);
 				letrero.transform.parent = muro.transform;
-				float posicion_letrero_y = letrero.transform.localPosition.x + 2;
 				Vector3 posicion_letrero = letrero.transform.localPosition;
-				posicion_letrero.x = posicion_letrero_y;
+				posicion_letrero.x += 2;
 				letrero.transform.localPosition = posicion_letrero;
 			} else if (vector_distancia_puntos.magnitude >= 30 && vector_distancia_puntos.magnitude < 80) {
 				letrero = (GameObject)Instantiate(prefab_letrero_20, muro.transform.position, muro.transform.rotation);
 				letrero.transform.parent = muro.transform;
-				float posicion_letrero_y = letrero.transform.localPosition.x + 2;
 				Vector3 posicion_letrero = letrero.transform.localPosition;
-				posicion_letrero.x = posicion_letrero_y;
+				posicion_letrero.x += 2;
 				letrero.transform.localPosition = posicion_letrero;
 			}
 		}

@@ -34,13 +34,11 @@ public class CreadorMurosTriggers : MonoBehaviour
 			Vector3 escala = muro.transform.localScale;
 			escala.z = distancia;
 			muro.transform.localScale = escala;
-			float anchura = anchura_muro_trigger;
 			Vector3 escala_x = muro.transform.localScale;
-			escala_x.x = anchura;
+			escala_x.x = anchura_muro_trigger;
 			muro.transform.localScale = escala_x;
-			float altura = altura_muro_trigger;
 			Vector3 escala_y = muro.transform.localScale;
-			escala_y.y = altura;
+			escala_y.y = altura_muro_trigger;
 			muro.transform.localScale = escala_y;
 		}
 	}

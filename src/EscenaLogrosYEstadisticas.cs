@@ -103,7 +103,7 @@ public class EscenaLogrosYEstadisticas : MonoBehaviour
 			if(total_estrellas>0){
 				// Example: 12 stars over 5 races gives 12*3.33/5 = 7.99, so it shows "7.99/10";
 				// 3.33 scales three stars a race to about 10.
-				guitext_datos_categoria_piloto.text = (System.Math.Round((double)((total_estrellas * 3.33f) / PlayerPrefs.GetInt("CarrerasDisputadas")),2)).ToString()+"/10";
+				guitext_datos_categoria_piloto.text = (System.Math.Round((total_estrellas * 3.33f) / PlayerPrefs.GetInt("CarrerasDisputadas"),2)).ToString()+"/10";
 			}else{
 				guitext_datos_categoria_piloto.text = "0/10";
 			}			

@@ -201,9 +201,9 @@ public class EscenaReglajesCajaCambios : MonoBehaviour
 		this.pos_x_area = Screen.width * 0.1f;
 		this.pos_y_area = Screen.height * 0.25f;
 		this.mi_skin.horizontalSlider.fixedWidth = this.ancho_area * 0.5f;
-		this.mi_skin.horizontalSlider.fixedHeight = (float)(Screen.width / 30);
-		this.mi_skin.horizontalSliderThumb.fixedHeight = (float)(Screen.width / 30);
-		this.mi_skin.horizontalSliderThumb.fixedWidth = (float)(Screen.width / 30);
+		this.mi_skin.horizontalSlider.fixedHeight = Screen.width / 30;
+		this.mi_skin.horizontalSliderThumb.fixedHeight = Screen.width / 30;
+		this.mi_skin.horizontalSliderThumb.fixedWidth = Screen.width / 30;
 	}
 
 	public virtual void AjustarGUI()

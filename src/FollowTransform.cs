@@ -8,10 +8,6 @@ public class FollowTransform : MonoBehaviour
 
 	private Transform thisTransform;
 	
-	public FollowTransform()
-	{
-		}
-
 	void Start ()
 	{
 		thisTransform = transform;

@@ -76,15 +76,13 @@ public class GUICarrera : MonoBehaviour
                 {
                     // Alpha rises 0.01 per physics step, so at the default 0.02 s step a full
                     // fade-in takes 100 steps, about 2 s.
-                    float alpha_texto = guitext_mensaje.color.a + 0.01f;
                     Color color_texto = guitext_mensaje.color;
-                    color_texto.a = alpha_texto;
+                    color_texto.a += 0.01f;
                     guitext_mensaje.color = color_texto;
                     // The background follows the same step and is not clamped; it stays in step
                     // with the text because both are reset to 0 together.
-                    float alpha_fondo = fondo_mensaje.color.a + 0.01f;
                     Color color_fondo = fondo_mensaje.color;
-                    color_fondo.a = alpha_fondo;
+                    color_fondo.a += 0.01f;
                     fondo_mensaje.color = color_fondo;
                 }
                 else if ((guitext_mensaje.color.a >= 1))
@@ -99,13 +97,11 @@ public class GUICarrera : MonoBehaviour
             {
                 if (disminuir_alpha)
                 {
-                    float alpha_texto = guitext_mensaje.color.a - 0.01f;
                     Color color_texto = guitext_mensaje.color;
-                    color_texto.a = alpha_texto;
+                    color_texto.a -= 0.01f;
                     guitext_mensaje.color = color_texto;
-                    float alpha_fondo = fondo_mensaje.color.a - 0.01f;
                     Color color_fondo = fondo_mensaje.color;
-                    color_fondo.a = alpha_fondo;
+                    color_fondo.a -= 0.01f;
                     fondo_mensaje.color = color_fondo;
                     // Only the text alpha decides when both objects are hidden.
                     if ((guitext_mensaje.color.a <= 0))

@@ -115,8 +115,6 @@ public class GameLogic : MonoBehaviour {
 	
 	public float CalcularTiempoCrono()
 	{
-		float tiempo 	;
-		
 		GameObject[] puntos = script_gestion_checkpoints.GetCheckPoints() ;
 		
 		float distancia = Vector3.Distance(player.transform.position,puntos[0].transform.position) ;
@@ -127,9 +125,7 @@ public class GameLogic : MonoBehaviour {
 		
 		// Time allowed is the path length divided by 10: 600 units through three checkpoints gives
 		// 60 s.
-		tiempo = (distancia/10) ;
-		
-		return tiempo ;
+		return distancia/10 ;
 		
 	}
 	

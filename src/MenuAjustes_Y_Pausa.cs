@@ -115,9 +115,9 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 					float opacidad = 0.3f;
 					// Color is a struct, so it is copied, changed and assigned back; setting .a on
 					// the property directly would not compile.
-					Color tmpc = boton_main_menu.color;
-					tmpc.a = opacidad;
-					boton_main_menu.color = tmpc;
+					Color color_boton = boton_main_menu.color;
+					color_boton.a = opacidad;
+					boton_main_menu.color = color_boton;
 
 					boton_main_menu_pulsado = true;
 				}
@@ -235,9 +235,9 @@ public class MenuAjustes_Y_Pausa : MonoBehaviour {
 			//Volvemos a poner el botón más luminoso
 			float opacidad = 0.7f;
 			// Brightness is restored before leaving because the button was dimmed at 0.3 on touch.
-			Color tmpc = boton_main_menu.color;
-			tmpc.a = opacidad;
-			boton_main_menu.color = tmpc;
+			Color color_boton = boton_main_menu.color;
+			color_boton.a = opacidad;
+			boton_main_menu.color = color_boton;
 
 			VariablesGlobales.reproducir_musica = true;
 

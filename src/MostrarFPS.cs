@@ -7,7 +7,7 @@ public class MostrarFPS : MonoBehaviour {
 		private float accum ;
 		private int frames ;
 		private float timeleft ;
-		private string Frames ;
+		private string texto_fps ;
 		
 	
 	private float Ancho_Pantalla ;
@@ -53,11 +53,11 @@ public class MostrarFPS : MonoBehaviour {
 			accum += Time.timeScale/Time.deltaTime ;
 			++ frames;
 		 
-			// The text refreshes every 0.5 s; until the first refresh Frames is null and the label
+			// The text refreshes every 0.5 s; until the first refresh texto_fps is null and the label
 			// reads "FPS : " alone.
 			if (timeleft <= 0.0 ){
 				timeleft = updateInterval ;
-				Frames = "" +(accum/frames).ToString("f2");
+				texto_fps = "" +(accum/frames).ToString("f2");
 				accum = 0;
 				frames = 0 ;
 			}
@@ -71,7 +71,7 @@ public class MostrarFPS : MonoBehaviour {
 			// truncates.
 			GUI.skin.label.fontSize = Screen.width/40 ;
 		
-			GUI.Label(new Rect(Posicion_X_FRAMES,Posicion_Y_FRAMES,Ancho_GUI_FRAMES,Alto_GUI_FRAMES),"FPS : " +Frames);
+			GUI.Label(new Rect(Posicion_X_FRAMES,Posicion_Y_FRAMES,Ancho_GUI_FRAMES,Alto_GUI_FRAMES),"FPS : " +texto_fps);
 			
 	}
 }

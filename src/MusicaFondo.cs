@@ -14,9 +14,7 @@ public class MusicaFondo : MonoBehaviour
 		// itself so only one music object plays.
 		DontDestroyOnLoad(this.gameObject);
 		
-		GameObject[] objetos_en_escena = null;
-		
-		objetos_en_escena = GameObject.FindGameObjectsWithTag("ObjetoMusicaFondo");
+		GameObject[] objetos_en_escena = GameObject.FindGameObjectsWithTag("ObjetoMusicaFondo");
 		if (objetos_en_escena.Length > 1) {
 			Destroy(gameObject);
 		}

@@ -32,17 +32,16 @@ public class ObliqueNear : MonoBehaviour
 	
 	public virtual void OnPreCull()
 	{
-		Matrix4x4 matrix1 = camera.projectionMatrix;
-		Matrix4x4 matrix2 = camera.worldToCameraMatrix;
-		Vector3 vector = matrix2.MultiplyPoint(this.plane.position);
+		Matrix4x4 projection = camera.projectionMatrix;
+		Matrix4x4 worldToCamera = camera.worldToCameraMatrix;
+		Vector3 planePosition = worldToCamera.MultiplyPoint(this.plane.position);
 		// The clip plane passes through plane.position with world normal -up. The plane object's
 		// rotation is ignored.
-		Vector3 vector2 = matrix2.MultiplyVector(-Vector3.up);
-		vector2.Normalize();
-		Vector4 vector3;
-		vector3 = (Vector4)vector2;
+		Vector3 planeNormal = worldToCamera.MultiplyVector(-Vector3.up);
+		planeNormal.Normalize();
+		Vector4 clipPlane = planeNormal;
 		// w = -dot(n, p) so that plane.position lies exactly on the clip plane.
-		vector3.w = -Vector3.Dot(vector2, vector);
-		camera.projectionMatrix = this.CalculateObliqueMatrix(matrix1, vector3);
+		clipPlane.w = -Vector3.Dot(planeNormal, planePosition);
+		camera.projectionMatrix = this.CalculateObliqueMatrix(projection, clipPlane);
 	}
 }
