@@ -146,38 +146,38 @@ public class EscenaReglajesCajaCambios : MonoBehaviour
 	{
 		GUI.skin = this.mi_skin;
 		GUILayout.BeginArea(new Rect(this.pos_x_area, this.pos_y_area, this.ancho_area, this.alto_area));
-		GUILayout.BeginVertical(new GUILayoutOption[0]);
-		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		GUILayout.Label(TextoJuego.marcha + " 1", new GUILayoutOption[0]);
+		GUILayout.BeginVertical();
+		GUILayout.BeginHorizontal();
+		GUILayout.Label(TextoJuego.marcha + " 1");
 		// The slider clamps the stored value to its pair of limits, so a saved value outside them
 		// is pulled back in on the first frame it is drawn.
-		this.array_velocidad_maxima_marchas[0] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[0], this.array_reglajes[0], this.array_reglajes[1], new GUILayoutOption[0]);
-		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[0]).ToString() + " Km/h", new GUILayoutOption[0]);
+		this.array_velocidad_maxima_marchas[0] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[0], this.array_reglajes[0], this.array_reglajes[1]);
+		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[0]).ToString() + " Km/h");
 		GUILayout.EndHorizontal();
-		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		GUILayout.Label(TextoJuego.marcha + " 2", new GUILayoutOption[0]);
-		this.array_velocidad_maxima_marchas[1] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[1], this.array_reglajes[2], this.array_reglajes[3], new GUILayoutOption[0]);
-		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[1]).ToString() + " Km/h", new GUILayoutOption[0]);
+		GUILayout.BeginHorizontal();
+		GUILayout.Label(TextoJuego.marcha + " 2");
+		this.array_velocidad_maxima_marchas[1] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[1], this.array_reglajes[2], this.array_reglajes[3]);
+		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[1]).ToString() + " Km/h");
 		GUILayout.EndHorizontal();
-		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		GUILayout.Label(TextoJuego.marcha + " 3", new GUILayoutOption[0]);
-		this.array_velocidad_maxima_marchas[2] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[2], this.array_reglajes[4], this.array_reglajes[5], new GUILayoutOption[0]);
-		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[2]).ToString() + " Km/h", new GUILayoutOption[0]);
+		GUILayout.BeginHorizontal();
+		GUILayout.Label(TextoJuego.marcha + " 3");
+		this.array_velocidad_maxima_marchas[2] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[2], this.array_reglajes[4], this.array_reglajes[5]);
+		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[2]).ToString() + " Km/h");
 		GUILayout.EndHorizontal();
-		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		GUILayout.Label(TextoJuego.marcha + " 4", new GUILayoutOption[0]);
-		this.array_velocidad_maxima_marchas[3] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[3], this.array_reglajes[6], this.array_reglajes[7], new GUILayoutOption[0]);
-		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[3]).ToString() + " Km/h", new GUILayoutOption[0]);
+		GUILayout.BeginHorizontal();
+		GUILayout.Label(TextoJuego.marcha + " 4");
+		this.array_velocidad_maxima_marchas[3] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[3], this.array_reglajes[6], this.array_reglajes[7]);
+		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[3]).ToString() + " Km/h");
 		GUILayout.EndHorizontal();
-		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		GUILayout.Label(TextoJuego.marcha + " 5", new GUILayoutOption[0]);
-		this.array_velocidad_maxima_marchas[4] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[4], this.array_reglajes[8], this.array_reglajes[9], new GUILayoutOption[0]);
-		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[4]).ToString() + " Km/h", new GUILayoutOption[0]);
+		GUILayout.BeginHorizontal();
+		GUILayout.Label(TextoJuego.marcha + " 5");
+		this.array_velocidad_maxima_marchas[4] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[4], this.array_reglajes[8], this.array_reglajes[9]);
+		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[4]).ToString() + " Km/h");
 		GUILayout.EndHorizontal();
-		GUILayout.BeginHorizontal(new GUILayoutOption[0]);
-		GUILayout.Label(TextoJuego.marcha + " 6", new GUILayoutOption[0]);
-		this.array_velocidad_maxima_marchas[5] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[5], this.array_reglajes[10], this.array_reglajes[11], new GUILayoutOption[0]);
-		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[5]).ToString() + " Km/h", new GUILayoutOption[0]);
+		GUILayout.BeginHorizontal();
+		GUILayout.Label(TextoJuego.marcha + " 6");
+		this.array_velocidad_maxima_marchas[5] = GUILayout.HorizontalSlider(this.array_velocidad_maxima_marchas[5], this.array_reglajes[10], this.array_reglajes[11]);
+		GUILayout.Label(Mathf.FloorToInt(this.array_velocidad_maxima_marchas[5]).ToString() + " Km/h");
 		GUILayout.EndHorizontal();
 		// Resets the label colour on the shared skin every frame so that later draws with this
 		// skin start from white.

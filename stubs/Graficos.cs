@@ -58,8 +58,6 @@ namespace UnityEngine
 		public GUIStyle horizontalSliderThumb = new GUIStyle ();
 	}
 
-	public class GUILayoutOption {}
-
 	// Nothing is drawn: what OnGUI did in the last frame stays readable for the host
 	public static class GUI
 	{
@@ -87,13 +85,13 @@ namespace UnityEngine
 	{
 		public static void BeginArea (Rect zona) {}
 		public static void EndArea () {}
-		public static void BeginVertical (params GUILayoutOption[] opciones) {}
+		public static void BeginVertical () {}
 		public static void EndVertical () {}
-		public static void BeginHorizontal (params GUILayoutOption[] opciones) {}
+		public static void BeginHorizontal () {}
 		public static void EndHorizontal () {}
 		public static void Space (float pixeles) {}
-		public static void Label (string texto, params GUILayoutOption[] opciones) { GUI.dibujado.Add ("label " + texto); }
-		public static float HorizontalSlider (float valor, float minimo, float maximo, params GUILayoutOption[] opciones) { return GUI.Slider (valor, minimo, maximo); }
+		public static void Label (string texto) { GUI.dibujado.Add ("label " + texto); }
+		public static float HorizontalSlider (float valor, float minimo, float maximo) { return GUI.Slider (valor, minimo, maximo); }
 	}
 
 	public static class GUIUtility
